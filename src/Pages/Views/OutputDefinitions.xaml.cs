@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using Wizard.Plc;
+using Wizard.Plc.Controls;
+using Wizard.Plc.Function;
+using Wizard.Plc.Configuration;
+using Label = System.Windows.Controls.Label;
+using Page = System.Windows.Controls.Page;
+
+namespace Wizard.Pages.Views
+{
+    /// <summary>
+    /// Interaction logic for OutputDefinitions.xaml
+    /// </summary>
+    public partial class OutputDefinitions : IODefinitionPage, IWizardPage
+    {
+
+        private readonly string[] OutputDefinitionsTypesMill = { "All", "Safety", "Mill", "ATC", "Custom" };
+        private readonly string[] OutputDefinitionsTypesLathe = { "All", "Safety", "Lathe", "ATC", "Custom" };
+        private readonly string[] OutputDefinitionsTypesRouter = { "All", "Safety", "Router", "ATC", "Custom" };
+        private readonly string[] OutputDefinitionsTypesPlasma = { "All", "Safety", "Plasma", "Custom" };
+
+        /// <summary>
+        /// Construction
+        /// </summary>
+        public OutputDefinitions(Data data)
+        {
+            InitializeComponent();
+            controlVersion = IODefinitionContainer.Version.Output;
+
+            if (MainWindow.mainWindow.IsMill)
+            {
+                ComboBoxOutputDefinitions.ItemsSource = OutputDefinitionsTypesMill;
+                ComboBoxOutputDefinitions.SelectedItem = "Mill";
+            }
+            else if (MainWindow.mainWindow.IsLathe)
+            {
+                ComboBoxOutputDefinitions.ItemsSource = OutputDefinitionsTypesLathe;
+                ComboBoxOutputDefinitions.SelectedItem = "Lathe";
+            }
+            else if (MainWindow.mainWindow.IsRouter)
+            {
+                ComboBoxOutputDefinitions.ItemsSource = OutputDefinitionsTypesRouter;
+                ComboBoxOutputDefinitions.SelectedItem = "Router";
+            }
+            else if (MainWindow.mainWindow.IsPlasma)
+            {
+                ComboBoxOutputDefinitions.ItemsSource = OutputDefinitionsTypesPlasma;
+                ComboBoxOutputDefinitions.SelectedItem = "Plasma";
+            }
+
+            if (MainWindow.mainWindow.IsAcornSix || MainWindow.mainWindow.IsHickory)
+            {
+                TitleLabel.Content = "Acorn Integrated Outputs 1-16";
+            }
+            else
+            {
+                TitleLabel.Content = "Acorn Integrated Outputs 1-8";
+            }
+
+            Load(data);
+        }
+
+        /// <summary>
+        /// Setup items with data.
+        /// </summary>
+        public void Load(Data data)
+        {
+            DataContext = data.OutputDefinitions;
+            Data = data;
+
+            SetupIntegratedContainer(GridIntegratedIO);
+
+            if (MainWindow.mainWindow.IsAcornSix || MainWindow.mainWindow.IsHickory)
+            {
+                expansionboardLabel.Content = "PLCEXP1616 Expansions";
+                NoEther1616Control.Visibility = Visibility.Collapsed;
+                NoPLCEXP1616Control.Visibility = Visibility.Visible;
+                if (MainWindow.mainWindow.NumberofPLCEXP1616Attached > 0)
+                {
+                    StackPanelEther1616.Visibility = Visibility.Visible;
+                    NoPLCEXP1616Control.Visibility = Visibility.Hidden;
+                    SetupPLCEXP1616s(StackPanelEther1616);
+                }
+            }
+
+            if (data.System.NumEther1616 != 0)
+            {
+                NoEther1616Control.Visibility = Visibility.Collapsed;
+                StackPanelEther1616.Visibility = Visibility.Visible;
+                SetupEther1616s(StackPanelEther1616);
+            }
+
+            RefreshDefinitionListboxes();
+            LoadConfiguration(data.Plc.Configuration);
+
+            if (data.System.NumEther1616 < 3)
+            {
+                StackPanelEther1616.HorizontalAlignment = HorizontalAlignment.Left;
+            }
+        }
+
+
+        public override void RefreshDefinitionListboxes()
+        {
+            ListViewRegular.ItemsSource = Data.Plc.Definitions.Available.ToList().FindAll(x => x.Function.GetType() == typeof(Output) && !x.Function.IsCustom && !x.Function.Hidden);
+            ListViewSafety.ItemsSource = Data.Plc.Definitions.Available.ToList().FindAll(x => x.Function.GetType() == typeof(Output) && x.Function.Safety && !x.Function.Hidden);
+
+            if (MainWindow.mainWindow.IsMill)
+            {
+                ListViewMachine.ItemsSource = Data.Plc.Definitions.Available.ToList().FindAll(x =>
+                            x.Function.GetType() == typeof(Output) && !x.Function.IsCustom && (x.Function.Machine.ToList().Contains(MachineType.Mill) || x.Function.Machine.ToList().Contains(MachineType.All)) && !x.Function.Hidden
+                );
+            }
+            if (MainWindow.mainWindow.IsLathe)
+            {
+                ListViewMachine.ItemsSource = Data.Plc.Definitions.Available.ToList().FindAll(x =>
+                            x.Function.GetType() == typeof(Output) && !x.Function.IsCustom && (x.Function.Machine.ToList().Contains(MachineType.Lathe) || x.Function.Machine.ToList().Contains(MachineType.All)) && !x.Function.Hidden
+                );
+            }
+            if (MainWindow.mainWindow.IsRouter)
+            {
+                ListViewMachine.ItemsSource = Data.Plc.Definitions.Available.ToList().FindAll(x =>
+                            x.Function.GetType() == typeof(Output) && !x.Function.IsCustom && (x.Function.Machine.ToList().Contains(MachineType.Router) || x.Function.Machine.ToList().Contains(MachineType.All)) && !x.Function.Hidden
+                );
+            }
+
+
+            ListViewATC.ItemsSource = Data.Plc.Definitions.Available.ToList().FindAll(x => x.Function.GetType() == typeof(Output) && !x.Function.IsCustom && x.Function.IsATC);
+            if (MainWindow.mainWindow.IsPlasma)
+            {
+                ListViewMachine.ItemsSource = Data.Plc.Definitions.Available.ToList().FindAll(x =>
+                            x.Function.GetType() == typeof(Output) && !x.Function.IsCustom && (x.Function.Machine.ToList().Contains(MachineType.Plasma) || x.Function.Machine.ToList().Contains(MachineType.All)) && !x.Function.Hidden
+                );
+
+                ListViewATC.ItemsSource = Data.Plc.Definitions.Available.ToList().FindAll(x => x.Function.GetType() == typeof(Output) && x.Function.IsCustom && !x.Function.Hidden);
+            }
+
+            ListViewCustom.ItemsSource = Data.Plc.Definitions.Available.ToList().FindAll(x => x.Function.GetType() == typeof(Output) && x.Function.IsCustom && !x.Function.Hidden);
+        }
+
+        /// <summary>
+        /// Save the data
+        /// </summary>
+        public bool Save()
+        {
+            UpdateSelectedDefinitions();
+            return true;
+        }
+
+        /// <summary>
+        /// Load the configuration (and change selected items depending on type of configuration)
+        /// </summary>
+        protected override void LoadConfiguration(Manager configuration)
+        {
+            foreach (IODefinitionContainer ioContainer in ioDefinitionContainers)
+            {
+                ioContainer.SetDefinitions(configuration.Outputs.ToList());
+            }
+        }
+
+        protected override void UpdateSelectedDefinitions()
+        {
+            List<Definition> selected = new List<Definition>();
+            foreach (IODefinitionContainer ioContainer in ioDefinitionContainers)
+            {
+                selected.AddRange(ioContainer.GetDefinitions());
+            }
+            Data.Plc.Definitions.UpdateSelectedOutputs(selected);
+        }
+
+        public void Refresh()
+        {
+
+        }
+
+
+    }
+}

@@ -1,0 +1,118 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
+using System.Windows.Input;
+using Wizard.Pages.Data;
+using Wizard.Utility.Validation;
+using Wizard.Utility;
+using static Wizard.Utility.GeneralUtils;
+
+
+
+
+namespace Wizard.Pages.Views
+{
+    public partial class TorchTouchOff : Page, IWizardPage
+    {
+
+        private ParmVisibility parmVisibility = new ParmVisibility();
+        private TorchTouchOffData data;
+
+        public TorchTouchOff(Data.Data data)
+        {
+            InitializeComponent();
+            SetBindings();
+            TextBoxFloatSwitchDistance.PreviewTextInput += new TextCompositionEventHandler(Utility.Validation.Number.ValidateTextBoxInputAsDouble);
+            TextBoxFloatSwitchDistance.LostFocus += new RoutedEventHandler(Utility.Validation.Number.IsTextBoxTextPositiveDouble);
+            Load(data);
+
+            GeneralUtils.RemoveDragDropFromTextBoxes(this);
+
+            if (Convert.ToDouble(TextBoxFloatSwitchDistance.Text) != 0)
+                ComboBoxTriggerState.IsEnabled = true;
+            else
+                ComboBoxTriggerState.IsEnabled = false;
+
+        }
+
+        public void Load(Data.Data data)
+        {
+            this.data = data.TorchTouchOff;
+            ComboBoxFloatSwitchType.IsChecked = this.data.TorchFloatSwitchInputType == 0;
+            ComboBoxTriggerState.IsChecked = this.data.FloatSwitchBeforeAfter;
+            ComboBoxFloatSwitch.IsChecked = this.data.FloatHeadandTorchTip;
+            TextBoxFloatSwitchDistance.Text = this.data.FloatTriggerHeight.ToString();            
+            TextBoxOhmic.Text = this.data.OhmicDistance.ToString();
+            //For the PLC tab
+            HandleToolTouchOffPlcInput(data);
+        }
+
+        public bool Save()
+        {
+            data.TorchFloatSwitchInputType = ComboBoxFloatSwitchType.IsChecked == true ? 0 : (InputType)1;
+            data.FloatTriggerHeight = Convert.ToDouble((TextBoxFloatSwitchDistance.Text));
+            data.FloatSwitchBeforeAfter = Convert.ToBoolean(ComboBoxTriggerState.IsChecked);
+            data.FloatHeadandTorchTip = Convert.ToBoolean(ComboBoxFloatSwitch.IsChecked);
+            data.OhmicDistance = Convert.ToDouble(TextBoxOhmic.Text);
+
+
+
+            return true;
+        }
+
+        private void HandleToolTouchOffPlcInput(Data.Data data)
+        {
+            string definedTorchFloatInputName = "TorchFloatSwitch_I";
+            string definedBreakawayInputName = "TorchBreakawayOk";
+
+            if (data.Plc.Definitions.IsSelected(definedTorchFloatInputName))
+            {
+                TextBoxfloatswitchInput.Text = data.Plc.Definitions.FindIONumber(definedTorchFloatInputName).ToString();
+
+                ComboBoxFloatSwitch.IsEnabled = true;
+            }
+            else
+            {
+                ComboBoxFloatSwitch.IsEnabled = false;
+                ComboBoxFloatSwitch.IsChecked = true;
+            }
+           
+            if (data.Plc.Definitions.IsSelected(definedBreakawayInputName))
+            {
+                TextBoxtorchbreakInput.Text = data.Plc.Definitions.FindIONumber(definedBreakawayInputName).ToString();
+            }
+
+
+            TextBoxtorchtipInput.Text = "9";
+        }
+
+        private void TextBoxFloatSwitchDistance_LostFocus(object sender, RoutedEventArgs e)
+        {
+            if (Convert.ToDouble(((TextBox)sender).Text) != 0)
+                ComboBoxTriggerState.IsEnabled = true;
+            else
+                ComboBoxTriggerState.IsEnabled = false;
+        }
+
+        public void Refresh()
+        {
+            parmVisibility.ParameterVisibility = MainWindow.mainWindow.ParametersVisible;
+        }
+        private void SetBindings()
+        {
+            parmVisibility.ParameterVisibility = MainWindow.mainWindow.ParametersVisible;
+
+
+            Binding visibility = new Binding("ParameterVisibility");
+            visibility.Source = parmVisibility;
+
+
+            floatSwitchParmValue.SetBinding(Label.VisibilityProperty, visibility);
+            floatSwitchTypeParmValue.SetBinding(Label.VisibilityProperty, visibility);
+            floatSwitchDistanceParmValue.SetBinding(Label.VisibilityProperty, visibility);
+            triggerStateParmValue.SetBinding(Label.VisibilityProperty, visibility);
+            ohmicParmValue.SetBinding(Label.VisibilityProperty, visibility);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using System.Windows;
+using Wizard.View;
+
+namespace Wizard.Utility
+{
+    internal class XmlOps
+    {
+        public XmlOps() { }
+    }
+}
