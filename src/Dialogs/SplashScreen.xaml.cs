@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Wizard.Controls;
 using Wizard.Resources;
 
 namespace Wizard.Dialogs
