@@ -1,5 +1,4 @@
 using System.Windows;
-using Wizard.View;
 
 namespace Wizard.Utility
 {
