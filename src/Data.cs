@@ -1217,11 +1217,11 @@ G53 X{ATCSetup.CarouselXPOS}Y{ATCSetup.CarouselYPOS}
 GOTO 1000
 
 N600 ;Position of Tool (Based on Clearance Axis)
-G53 X{ATCSetup.CarouselZPOS} L{ATCSetup.Speed}
+G53 Z{ATCSetup.CarouselZPOS} L{ATCSetup.Speed}
 GOTO 1000
 
 N700 ;Cleared Position of Tool (Based on Clearance Axis)
-G53 X{ATCSetup.CarouselZPOS + FixedCarousel.DistanceToClear} L{ATCSetup.Speed}
+G53 Z{ATCSetup.CarouselZPOS + FixedCarousel.DistanceToClear} L{ATCSetup.Speed}
 GOTO 1000
 
 N800 ;Z Height with L (For Hole Type Rack)
@@ -2098,11 +2098,7 @@ N1000");
 
                 GeneralUtils.SetParameterValue(CNC12Parameters.ACORN_PWM_OPTIONS_PARM, PWMParam);
 
-                if (PWMVelocity100)
-                {
-                    minimums /= 10;
-                }
-                GeneralUtils.SetParameterValue(CNC12Parameters.ACORN_PWM_FLOOR_PARM, minimums);
+                GeneralUtils.SetParameterValue(CNC12Parameters.ACORN_PWM_FLOOR_PARM, PWMVelocity100 ? minimums / 10 : minimums);
 
                 if (MainWindow.data.SecondSpindleSetup.SecondSpindleEnable)
                 {
@@ -2207,7 +2203,7 @@ N1000");
                     int scaleinput = GeneralUtils.GetAxisScaleInput(a);
                     if (scaleinput > 0)
                     {
-                        if (scaleinput > 2)
+                        if (scaleinput > 3)
                         {
                             scaleinput -= 12;
                         }
@@ -2682,7 +2678,7 @@ N1000");
 
                 if (rpm && IsSpindleEncoderEnabled)
                 {
-                    MessageUtils.ShowErrorMessage(Strings.Messages.RPMandEncoderError);
+                    MessageUtils.ShowErrorMessage(Resources.Strings.Messages.RPMandEncoderError);
                     return true;
                 }
                 return false;
@@ -3967,7 +3963,7 @@ N1000");
                     int houseSlaveShifted = (int)homeLimitQueryForHomeAxis;
                     int slaveAxisAbs = (int)slaveAxisInput;
 
-                    houseSlaveShifted <<= 8;
+                    houseSlaveShifted = (houseSlaveShifted > 255 ? houseSlaveShifted >> 8 : houseSlaveShifted) << 8;
                     slaveAxisAbs = Math.Abs(slaveAxisAbs);
 
                     slaveAxisAbs = MainWindow.data.GetHomeInput(slaveAxisAbs - 1);
@@ -3986,21 +3982,15 @@ N1000");
                 GeneralUtils.SetParameterValue(CNC12Parameters.ACORN_AXIS_PAIRING_MODE_ENABLED_PARM, PairedAxesMode);
 
                 GeneralUtils.SetParameterValue(CNC12Parameters.ACORN_AXES_SQUARING_MASTER_AXIS_VALUE, MasterAxisPairingValue);
-                if (FourthAxisDirectionReversed)
-                {
-                    FourthAxisPairedTo *= -1;
-                }
-                if (FifthAxisDirectionReversed)
-                {
-                    FifthAxisPairedTo *= -1;
-                }
+                int fourthAxisPairedTo = FourthAxisDirectionReversed ? -FourthAxisPairedTo : FourthAxisPairedTo;
+                int fifthAxisPairedTo = FifthAxisDirectionReversed ? -FifthAxisPairedTo : FifthAxisPairedTo;
                 if (MasterAxisPairingValue == 4)
                 {
-                    GeneralUtils.SetParameterValue(CNC12Parameters.ACORN_AXES_SQUARING_SLAVE_AXIS_VALUE, FourthAxisPairedTo);
+                    GeneralUtils.SetParameterValue(CNC12Parameters.ACORN_AXES_SQUARING_SLAVE_AXIS_VALUE, fourthAxisPairedTo);
                 }
                 else
                 {
-                    GeneralUtils.SetParameterValue(CNC12Parameters.ACORN_AXES_SQUARING_SLAVE_AXIS_VALUE, FifthAxisPairedTo);
+                    GeneralUtils.SetParameterValue(CNC12Parameters.ACORN_AXES_SQUARING_SLAVE_AXIS_VALUE, fifthAxisPairedTo);
 
                 }
 
@@ -4010,7 +4000,7 @@ N1000");
                 }
                 else
                 {
-                    GeneralUtils.SetParameterValue(CNC12Parameters.ACORN_PAIRING_4_PARM, FourthAxisPairedTo);
+                    GeneralUtils.SetParameterValue(CNC12Parameters.ACORN_PAIRING_4_PARM, fourthAxisPairedTo);
                 }
 
             }

@@ -24,7 +24,6 @@ using Wizard.Dialogs;
 using Wizard.Homing;
 using Wizard.Pages.Views;
 using Wizard.Plc;
-using Wizard.Properties;
 using Wizard.Resources.Strings;
 using Wizard.Utility;
 using Wizard.Vcp;
@@ -354,12 +353,8 @@ namespace Wizard
                     cncSoftwareName      = PageText.RouterProgramName;
                     this.Title           = PageText.RouterTitle;
                 }
-                else
-                {
-                    return;
-                }
 
-                if (Directory.GetFiles(rootPath, "cncr.exe", SearchOption.AllDirectories).Length == 0)
+                if (IsRouter && Directory.GetFiles(rootPath, "cncr.exe", SearchOption.AllDirectories).Length == 0)
                 {
                     IsLathe = false;
                     IsMill   = false;
@@ -757,7 +752,12 @@ namespace Wizard
 
         private void SavingBackgroundWork_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (plc.Configuration != null)
+            if (e.Error != null)
+            {
+                new WizardException(Messages.FailedtoSave, e.Error);
+                mainWindow.SavingFailed = true;
+            }
+            else if (plc.Configuration != null)
             {
                 if ((plc.Configuration.HasChanged()) || (wizardSettings.ForcePlcWrite))
                 {

@@ -206,11 +206,11 @@ namespace Wizard.Dialogs
                         {
                             if (Convert.ToDouble(leadscrewthreadstartBox.Text) == 0)
                             {
-                                leadscrewteeth = (1 / Convert.ToDouble(leadscrewthreadsBox.Text));
+                                leadscrewteeth = (1 / Math.Pow(Convert.ToDouble(leadscrewthreadsBox.Text), data.Units == Unit.Metric ? -1 : 1));
                             }
                             else
                             {
-                                leadscrewteeth = (Convert.ToDouble(leadscrewthreadstartBox.Text) / Convert.ToDouble(leadscrewthreadsBox.Text));
+                                leadscrewteeth = (Convert.ToDouble(leadscrewthreadstartBox.Text) / Math.Pow(Convert.ToDouble(leadscrewthreadsBox.Text), data.Units == Unit.Metric ? -1 : 1));
                             }
                             overallturn = (1 / leadscrewteeth) * stepperteeth;
                         }

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Wizard.Resources.Language;
 using System.Windows.Forms;
 
 namespace Wizard.Pages.Views

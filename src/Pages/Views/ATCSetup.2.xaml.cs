@@ -3,11 +3,10 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Navigation;
-using Wizard.Resources;
+using Wizard.Resources.Strings;
 using Wizard.Utility;
 using MessageUtils = Wizard.Utility.MessageUtils;
 using System.Diagnostics;
-using Wizard.ViewModel;
 
 namespace Wizard.Pages.Views
 {
@@ -584,7 +583,7 @@ namespace Wizard.Pages.Views
                 CheckBox cb = sender as CheckBox;
                 if (cb.IsChecked == true)
                 {
-                    MessageUtils.ShowErrorMessage(Strings.Messages.ATCProLicense);
+                    MessageUtils.ShowErrorMessage(Messages.ATCProLicense);
                 }
             }
         }

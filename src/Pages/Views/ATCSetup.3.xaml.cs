@@ -5,8 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using Microsoft.Win32;
-using ProfileManagement;
-using Legacy.Extensions;
 
 
 
@@ -20,116 +18,118 @@ namespace Wizard.Pages.Views
         {
             atcDataGrid = new Grid();
 
-            atctypeTextBlock = Place(atcDataGrid, new TextBlock(), 0, 0);
-            atcTypeCombobox = Place(atcDataGrid, new ComboBox(), 0, 1);
+            atctypeTextBlock = Place(atcDataGrid, new TextBlock { Text = "Tool changer type" }, 0, 0);
+            atcTypeCombobox = Place(atcDataGrid, new ComboBox { ItemsSource = MainWindow.mainWindow.IsLathe
+                ? new[] { "None", "Counter Turret", "Time Turret", "Axis Driven Turret", "Grey Code 1", "Grey Code 2" }
+                : new[] { "None", "Rack Mount", "Carousel" } }, 0, 1);
             atcTypeCombobox.DropDownClosed += atcTypeCombobox_DropDownClosed;
-            atcTypeParmValue = Place(atcDataGrid, new TextBlock(), 0, 3);
+            atcTypeParmValue = Place(atcDataGrid, new TextBlock { Text = "P" + (int)CNC12Parameters.ATC_TYPE }, 0, 3);
 
-            ATCLicenseNote = Place(atcDataGrid, new TextBlock(), 1, 0);
+            ATCLicenseNote = Place(atcDataGrid, new TextBlock { Text = Wizard.Resources.Strings.Messages.ATCProLicense }, 1, 0);
             Grid.SetColumnSpan(ATCLicenseNote, 4);
 
-            customMacroInUseTextBlock = Place(atcDataGrid, new TextBlock(), 2, 0);
+            customMacroInUseTextBlock = Place(atcDataGrid, new TextBlock { Text = "Custom tool change macro in use" }, 2, 0);
             customMacroInUseCheckbox = Place(atcDataGrid, new CheckBox(), 2, 1);
             customMacroParmValue = Place(atcDataGrid, new TextBlock(), 2, 3);
 
-            numberofbinsTextBlock = Place(atcDataGrid, new TextBlock(), 3, 0);
+            numberofbinsTextBlock = Place(atcDataGrid, new TextBlock { Text = "Number of bins" }, 3, 0);
             numberofbinsInput = Place(atcDataGrid, new TextBox(), 3, 1);
             numberofbinsInput.LostFocus += numberofbinsInput_LostFocus;
-            numberofbinsParmValue = Place(atcDataGrid, new TextBlock(), 3, 3);
+            numberofbinsParmValue = Place(atcDataGrid, new TextBlock { Text = "P" + (int)CNC12Parameters.ATC_MAX_BINS_PARM }, 3, 3);
 
-            zHeightFlyoverTextBlock = Place(atcDataGrid, new TextBlock(), 4, 0);
+            zHeightFlyoverTextBlock = Place(atcDataGrid, new TextBlock { Text = "Z height for flyover" }, 4, 0);
             zHeightFlyoverInput = Place(atcDataGrid, new TextBox(), 4, 1);
 
-            holdingconfigTextBlock = Place(atcDataGrid, new TextBlock(), 5, 0);
+            holdingconfigTextBlock = Place(atcDataGrid, new TextBlock { Text = "Tool holding configuration" }, 5, 0);
             holdingconfigCheckbox = Place(atcDataGrid, new CheckBox(), 5, 1);
             holdingconfigCheckbox.Click += holdingconfigCheckbox_Click;
-            holdingConfigParmValue = Place(atcDataGrid, new TextBlock(), 5, 3);
+            holdingConfigParmValue = Place(atcDataGrid, new TextBlock { Text = "P" + (int)CNC12Parameters.RTC_RACK_MOUNT_HOLDING_CONFIG }, 5, 3);
 
-            carouselFixedOrSlidingTextBlock = Place(atcDataGrid, new TextBlock(), 6, 0);
+            carouselFixedOrSlidingTextBlock = Place(atcDataGrid, new TextBlock { Text = "Fixed carousel" }, 6, 0);
             carouselFixedOrSlidingCheckbox = Place(atcDataGrid, new CheckBox(), 6, 1);
             carouselFixedOrSlidingCheckbox.Click += carouselFixedOrSlidingCheckbox_CheckStateChanged;
             carouselFixedOrSlidingParmValue = Place(atcDataGrid, new TextBlock(), 6, 3);
 
-            skipFirstCountTextBlock = Place(atcDataGrid, new TextBlock(), 7, 0);
+            skipFirstCountTextBlock = Place(atcDataGrid, new TextBlock { Text = "Skip first count on carousel reversal" }, 7, 0);
             skipFirstCountCheckbox = Place(atcDataGrid, new CheckBox(), 7, 1);
-            skipFirstCountParmValue = Place(atcDataGrid, new TextBlock(), 7, 3);
+            skipFirstCountParmValue = Place(atcDataGrid, new TextBlock { Text = "P" + (int)CNC12Parameters.SKIP_FIRST_COUNT_CAROUSEL_REVERSAL }, 7, 3);
 
-            speedTextBlock = Place(atcDataGrid, new TextBlock(), 8, 0);
+            speedTextBlock = Place(atcDataGrid, new TextBlock { Text = "Tool change speed" }, 8, 0);
             speedInput = Place(atcDataGrid, new TextBox(), 8, 1);
             speedParmValue = Place(atcDataGrid, new TextBlock(), 8, 3);
 
-            lengthmethodTextBlock = Place(atcDataGrid, new TextBlock(), 9, 0);
-            lengthMethodParmValue = Place(atcDataGrid, new TextBlock(), 9, 3);
+            lengthmethodTextBlock = Place(atcDataGrid, new TextBlock { Text = "Tool length measurement" }, 9, 0);
+            lengthMethodParmValue = Place(atcDataGrid, new TextBlock { Text = "P" + (int)CNC12Parameters.RTC_RACK_MOUNT_TOOL_LENGTH_METHOD }, 9, 3);
 
             var lengthMethodPanel = Place(atcDataGrid, new StackPanel(), 10, 1);
             Grid.SetColumnSpan(lengthMethodPanel, 3);
 
             FixedTTOffsetRadio = new RadioButton();
-            var toolTouchOffLink = new Hyperlink();
+            var toolTouchOffLink = new Hyperlink(new Run("Fixed tool touch-off position")) { NavigateUri = new Uri("ToolTouchOff", UriKind.Relative) };
             toolTouchOffLink.RequestNavigate += NavigateToToolTouchOffPage;
             FixedTTOffsetRadio.Content = new TextBlock(toolTouchOffLink);
             FixedTTOffsetRadio.Click += FixedTTOffsetRadio_Click;
             lengthMethodPanel.Children.Add(FixedTTOffsetRadio);
 
-            SurfacePlateRadio = new RadioButton();
+            SurfacePlateRadio = new RadioButton { Content = "Surface plate" };
             SurfacePlateRadio.Click += SurfacePlateRadio_Click;
             lengthMethodPanel.Children.Add(SurfacePlateRadio);
 
-            NotMeasureToolChangeRadio = new RadioButton();
+            NotMeasureToolChangeRadio = new RadioButton { Content = "Do not measure at tool change" };
             NotMeasureToolChangeRadio.Click += NotMeasureToolChangeRadio_Click;
             lengthMethodPanel.Children.Add(NotMeasureToolChangeRadio);
 
-            CarouselXValueTextBlock = Place(atcDataGrid, new TextBlock(), 11, 0);
+            CarouselXValueTextBlock = Place(atcDataGrid, new TextBlock { Text = "Carousel X position" }, 11, 0);
             CarouselXValueInput = Place(atcDataGrid, new TextBox(), 11, 1);
             carouselXParmValue = Place(atcDataGrid, new TextBlock(), 11, 3);
 
-            CarouselYValueTextBlock = Place(atcDataGrid, new TextBlock(), 12, 0);
+            CarouselYValueTextBlock = Place(atcDataGrid, new TextBlock { Text = "Carousel Y position" }, 12, 0);
             CarouselYValueInput = Place(atcDataGrid, new TextBox(), 12, 1);
             carouselYParmValue = Place(atcDataGrid, new TextBlock(), 12, 3);
 
-            CarouselZValueTextBlock = Place(atcDataGrid, new TextBlock(), 13, 0);
+            CarouselZValueTextBlock = Place(atcDataGrid, new TextBlock { Text = "Carousel Z position" }, 13, 0);
             CarouselZValueInput = Place(atcDataGrid, new TextBox(), 13, 1);
             carouselZParmValue = Place(atcDataGrid, new TextBlock(), 13, 3);
 
-            CarouselDistToClearLabel = Place(atcDataGrid, new TextBlock(), 14, 0);
+            CarouselDistToClearLabel = Place(atcDataGrid, new TextBlock { Text = "Distance to clear" }, 14, 0);
             CarouselDistToClearTextBox = Place(atcDataGrid, new TextBox(), 14, 1);
             carouselDistToClearParmValue = Place(atcDataGrid, new TextBlock(), 14, 3);
 
-            CarouselClearingAxisLabel = Place(atcDataGrid, new TextBlock(), 15, 0);
+            CarouselClearingAxisLabel = Place(atcDataGrid, new TextBlock { Text = "Clearing axis" }, 15, 0);
             CarouselClearingAxisTextBox = Place(atcDataGrid, new TextBox(), 15, 1);
             carouselClearingAxisParmValue = Place(atcDataGrid, new TextBlock(), 15, 3);
 
-            timeperpostitionTextBlock = Place(atcDataGrid, new TextBlock(), 16, 0);
+            timeperpostitionTextBlock = Place(atcDataGrid, new TextBlock { Text = "Time per tool position" }, 16, 0);
             timeperpostitionInput = Place(atcDataGrid, new TextBox(), 16, 1);
-            timeperpostitionunitsTextBlock = Place(atcDataGrid, new TextBlock(), 16, 2);
-            timeperpositionParmValue = Place(atcDataGrid, new TextBlock(), 16, 3);
+            timeperpostitionunitsTextBlock = Place(atcDataGrid, new TextBlock { Text = "seconds" }, 16, 2);
+            timeperpositionParmValue = Place(atcDataGrid, new TextBlock { Text = "P" + (int)CNC12Parameters.TIME_PER_TOOL_POSITION }, 16, 3);
 
-            waittimeTextBlock = Place(atcDataGrid, new TextBlock(), 17, 0);
+            waittimeTextBlock = Place(atcDataGrid, new TextBlock { Text = "Time delay to start" }, 17, 0);
             waittimeInput = Place(atcDataGrid, new TextBox(), 17, 1);
-            waittimeunitsTextBlock = Place(atcDataGrid, new TextBlock(), 17, 2);
-            waittimeParmValue = Place(atcDataGrid, new TextBlock(), 17, 3);
+            waittimeunitsTextBlock = Place(atcDataGrid, new TextBlock { Text = "seconds" }, 17, 2);
+            waittimeParmValue = Place(atcDataGrid, new TextBlock { Text = "P" + (int)CNC12Parameters.TIME_DELAY_TO_START }, 17, 3);
 
-            timetoreverseTextBlock = Place(atcDataGrid, new TextBlock(), 18, 0);
+            timetoreverseTextBlock = Place(atcDataGrid, new TextBlock { Text = "Time delay before reverse" }, 18, 0);
             timetoreverseInput = Place(atcDataGrid, new TextBox(), 18, 1);
-            timetoreverseunitsTextBlock = Place(atcDataGrid, new TextBlock(), 18, 2);
-            timetoreverseParmValue = Place(atcDataGrid, new TextBlock(), 18, 3);
+            timetoreverseunitsTextBlock = Place(atcDataGrid, new TextBlock { Text = "seconds" }, 18, 2);
+            timetoreverseParmValue = Place(atcDataGrid, new TextBlock { Text = "P" + (int)CNC12Parameters.TIME_DELAY_BEFORE_REVERSE }, 18, 3);
 
-            timetofaultTextBlock = Place(atcDataGrid, new TextBlock(), 19, 0);
+            timetofaultTextBlock = Place(atcDataGrid, new TextBlock { Text = "Time to fault" }, 19, 0);
             timetofaultInput = Place(atcDataGrid, new TextBox(), 19, 1);
-            timetofaultunitsTextBlock = Place(atcDataGrid, new TextBlock(), 19, 2);
-            timetofaultParmValue = Place(atcDataGrid, new TextBlock(), 19, 3);
+            timetofaultunitsTextBlock = Place(atcDataGrid, new TextBlock { Text = "seconds" }, 19, 2);
+            timetofaultParmValue = Place(atcDataGrid, new TextBlock { Text = "P" + (int)CNC12Parameters.TIME_TO_FAULT }, 19, 3);
 
-            reversetimeTextBlock = Place(atcDataGrid, new TextBlock(), 20, 0);
+            reversetimeTextBlock = Place(atcDataGrid, new TextBlock { Text = "Time to reverse" }, 20, 0);
             reversetimeInput = Place(atcDataGrid, new TextBox(), 20, 1);
-            reversetimeunitsTextBlock = Place(atcDataGrid, new TextBlock(), 20, 2);
-            reversetimeParmValue = Place(atcDataGrid, new TextBlock(), 20, 3);
+            reversetimeunitsTextBlock = Place(atcDataGrid, new TextBlock { Text = "seconds" }, 20, 2);
+            reversetimeParmValue = Place(atcDataGrid, new TextBlock { Text = "P" + (int)CNC12Parameters.TIME_TO_REVERSE }, 20, 3);
 
             binGrid = new Grid();
-            xposTextBlock = Place(binGrid, new TextBlock(), 0, 1);
-            yposTextBlock = Place(binGrid, new TextBlock(), 0, 2);
-            distocTextBlock = Place(binGrid, new TextBlock(), 0, 3);
-            clearingaxisTextBlock = Place(binGrid, new TextBlock(), 0, 4);
-            zheightTextBlock = Place(binGrid, new TextBlock(), 0, 5);
+            xposTextBlock = Place(binGrid, new TextBlock { Text = "X position" }, 0, 1);
+            yposTextBlock = Place(binGrid, new TextBlock { Text = "Y position" }, 0, 2);
+            distocTextBlock = Place(binGrid, new TextBlock { Text = "Distance to clear" }, 0, 3);
+            clearingaxisTextBlock = Place(binGrid, new TextBlock { Text = "Clearing axis" }, 0, 4);
+            zheightTextBlock = Place(binGrid, new TextBlock { Text = "Z height" }, 0, 5);
 
             AddBinRow(1, out bin1TextBlock, out Bin1XInput, out Bin1YInput, out Bin1DisToCInput, out Bin1ClearingInput, out Bin1ZInput);
             AddBinRow(2, out bin2TextBlock, out Bin2XInput, out Bin2YInput, out Bin2DisToCInput, out Bin2ClearingInput, out Bin2ZInput);
@@ -233,10 +233,10 @@ namespace Wizard.Pages.Views
             AddBinRow(100, out bin100TextBlock, out Bin100XInput, out Bin100YInput, out Bin100DisToCInput, out Bin100ClearingInput, out Bin100ZInput);
 
             bitGrid = new Grid();
-            bit1TextBlock = Place(bitGrid, new TextBlock(), 0, 1);
-            bit2TextBlock = Place(bitGrid, new TextBlock(), 0, 2);
-            bit3TextBlock = Place(bitGrid, new TextBlock(), 0, 3);
-            bit4TextBlock = Place(bitGrid, new TextBlock(), 0, 4);
+            bit1TextBlock = Place(bitGrid, new TextBlock { Text = "Bit 1" }, 0, 1);
+            bit2TextBlock = Place(bitGrid, new TextBlock { Text = "Bit 2" }, 0, 2);
+            bit3TextBlock = Place(bitGrid, new TextBlock { Text = "Bit 3" }, 0, 3);
+            bit4TextBlock = Place(bitGrid, new TextBlock { Text = "Bit 4" }, 0, 4);
 
             AddToolRow(1, out tool1TextBlock, out tool1bit1Input, out tool1bit2Input, out tool1bit3Input, out tool1bit4Input);
             AddToolRow(2, out tool2TextBlock, out tool2bit1Input, out tool2bit2Input, out tool2bit3Input, out tool2bit4Input);
@@ -273,21 +273,21 @@ namespace Wizard.Pages.Views
 
         private void AddBinRow(int bin, out TextBlock label, out TextBox x, out TextBox y, out TextBox distToClear, out TextBox clearingAxis, out TextBox z)
         {
-            label = Place(binGrid, new TextBlock(), bin, 0);
-            x = Place(binGrid, new TextBox(), bin, 1);
-            y = Place(binGrid, new TextBox(), bin, 2);
-            distToClear = Place(binGrid, new TextBox(), bin, 3);
-            clearingAxis = Place(binGrid, new TextBox(), bin, 4);
-            z = Place(binGrid, new TextBox(), bin, 5);
+            label = Place(binGrid, new TextBlock { Text = "Bin " + bin }, bin, 0);
+            x = Place(binGrid, new TextBox { Uid = "xposition" }, bin, 1);
+            y = Place(binGrid, new TextBox { Uid = "yposition" }, bin, 2);
+            distToClear = Place(binGrid, new TextBox { Uid = "distancetoclear" }, bin, 3);
+            clearingAxis = Place(binGrid, new TextBox { Uid = "clearingaxis" }, bin, 4);
+            z = Place(binGrid, new TextBox { Uid = "zheight" }, bin, 5);
         }
 
         private void AddToolRow(int tool, out TextBlock label, out TextBox bit1, out TextBox bit2, out TextBox bit3, out TextBox bit4)
         {
-            label = Place(bitGrid, new TextBlock(), tool, 0);
-            bit1 = Place(bitGrid, new TextBox(), tool, 1);
-            bit2 = Place(bitGrid, new TextBox(), tool, 2);
-            bit3 = Place(bitGrid, new TextBox(), tool, 3);
-            bit4 = Place(bitGrid, new TextBox(), tool, 4);
+            label = Place(bitGrid, new TextBlock { Text = "Tool " + tool }, tool, 0);
+            bit1 = Place(bitGrid, new TextBox { Uid = "bit1" }, tool, 1);
+            bit2 = Place(bitGrid, new TextBox { Uid = "bit2" }, tool, 2);
+            bit3 = Place(bitGrid, new TextBox { Uid = "bit3" }, tool, 3);
+            bit4 = Place(bitGrid, new TextBox { Uid = "bit4" }, tool, 4);
         }
 
         private Grid CreateHelpMessage()

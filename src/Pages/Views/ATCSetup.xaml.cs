@@ -1,5 +1,3 @@
-using CNC.Controls.Core;
-using CNC.Core;
 using Microsoft.Win32;
 using System.Windows;
 using System.Windows.Controls;
@@ -45,6 +43,7 @@ namespace Wizard.Pages.Views
 			this.timetofaultInput.TextChanged += this.TimeToFaultTextBoxChanged;
 			this.reversetimeInput.TextChanged += this.ReverseTimeTextBoxChanged;
 
+			this.SetBindings();
 			this.RegenerateATC();
 		}
 
@@ -89,7 +88,11 @@ namespace Wizard.Pages.Views
 
 		private void ATCTypeComboboxChanged(object sender, SelectionChangedEventArgs e)
 		{
-			if(atcTypeCombobox.SelectedIndex == 0) //if we are enabling ATC
+			if(!this.IsLoaded) //Load shows the stored type and number of bins
+			{
+				return;
+			}
+			if(atcTypeCombobox.SelectedIndex != 0) //if we are enabling ATC
 			{
 				numberofbinsInput.Text = "2";
 				atcDataGrid.Visibility = Visibility.Visible;
@@ -102,7 +105,6 @@ namespace Wizard.Pages.Views
 			else //if we are disabling ATC
 			{
 				numberofbinsInput.Text = "0";
-				atcDataGrid.Visibility = Visibility.Hidden;
 				if((bool) FeatureSettings.Instance.AutoToolChange == true && (bool) FeatureSettings.Instance.ATCActiveAssignment == false)
 				{
 					//if user previously had ATC on. Don't erase assignments because we need to know previous assignments incase user goes back.

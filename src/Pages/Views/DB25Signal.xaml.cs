@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using Wizard.Resources.Strings;
-using Wizard.Pages.ViewModels;
 using Wizard.Utility;
 
 namespace Wizard.Pages.Views
@@ -107,6 +106,7 @@ namespace Wizard.Pages.Views
                 {
                     data.DB25Signal.AcornDB25Table.ClearPin(pinNumber);
                 }
+                UpdateSignalNames();
             }
         }
 
@@ -126,6 +126,26 @@ namespace Wizard.Pages.Views
                 if (!match)
                 {
                     db25PinBox.Value.SelectedIndex = 0;
+                }
+            }
+            UpdateSignalNames();
+        }
+
+        /// <summary>
+        /// Shows the signal on each pin of the DB25 diagram.
+        /// </summary>
+        private void UpdateSignalNames()
+        {
+            foreach (KeyValuePair<int, ComboBox> db25PinBox in DB25PinBoxes)
+            {
+                TextBlock signalName = (TextBlock)FindName("signalNamePin" + db25PinBox.Key);
+                signalName.Text = string.Empty;
+                foreach (DB25Pin db25Pin in data.DB25Signal.AcornDB25Table.outMap)
+                {
+                    if (db25Pin.PinNumber == db25PinBox.Key)
+                    {
+                        signalName.Text = db25Pin.Name;
+                    }
                 }
             }
         }

@@ -153,7 +153,7 @@ namespace Wizard.Pages.Views
         /// <summary>
         /// Load the configuration (and change selected items depending on type of configuration)
         /// </summary>
-        protected override void LoadConfiguration(Manager configuration)
+        protected override void LoadConfiguration(Plc.Configuration.Manager configuration)
         {
             foreach (IODefinitionContainer ioContainer in ioDefinitionContainers)
             {

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Navigation;
-using CncSkinning.Skinning;
 using Wizard.Pages;
 using Wizard.Resources.Strings;
 using Wizard.Utility;
@@ -37,7 +36,7 @@ namespace Wizard.Pages.Views
             probingDistanceTextBox.Text = this.data.ProbingDistance.ToString();
             TextboxProbeToolNum.Text = this.data.ProbeToolNum.ToString();
             TextBoxRecoveryDistance.Text = this.data.ProbeRecoveryDistance.ToString();
-            ComboBoxProbeInputType.IsChecked = this.data.ProbeInputType == InputType.NormallyOpen;
+            ComboBoxProbeInputType.IsChecked = this.data.ProbeInputType == InputType.normallyOpen;
             ProbeTypeComboBox.SelectedIndex = (int)this.data.ProbeType;
             ComboBoxProbeInhibit.IsChecked = this.data.ProbeInhibit;
             ComboBoxProbeWarning.IsChecked = this.data.ProbeWarning;
@@ -72,7 +71,7 @@ namespace Wizard.Pages.Views
         {
             data.ProbeProtection = ComboBoxProbeProtection.IsChecked;
             data.ProbeInputType =
-                ComboBoxProbeInputType.IsChecked == true ? InputType.NormallyOpen : InputType.NormallyClosed;
+                ComboBoxProbeInputType.IsChecked == true ? InputType.normallyOpen : InputType.normallyClosed;
             data.ProbeType = (ProbeType)ProbeTypeComboBox.SelectedIndex;
             if (!MainWindow.data.Plc.Definitions.IsSelected(
                     "ToolTouchOffTriggered") && // Don't change ToolTouchOff (TTO) settings if TTO is enabled
@@ -223,10 +222,6 @@ namespace Wizard.Pages.Views
             if (!Limit.CheckLimitValue(probeJoggingRateMax, probeJoggingRateMin, value, true))
             {
                 ((TextBox)sender).Text = "0";
-            }
-            else
-            {
-                MainWindow.skin.axis.SetCountsPerTurn(Axes.xAxis, Convert.ToDouble(value));
             }
         }
 

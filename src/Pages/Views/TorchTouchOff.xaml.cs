@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
-using Wizard.Pages.Data;
 using Wizard.Utility.Validation;
 using Wizard.Utility;
 using static Wizard.Utility.GeneralUtils;
@@ -17,14 +16,15 @@ namespace Wizard.Pages.Views
     {
 
         private ParmVisibility parmVisibility = new ParmVisibility();
-        private TorchTouchOffData data;
+        private Data.TorchTouchOffData data;
 
-        public TorchTouchOff(Data.Data data)
+        public TorchTouchOff(Data data)
         {
             InitializeComponent();
             SetBindings();
             TextBoxFloatSwitchDistance.PreviewTextInput += new TextCompositionEventHandler(Utility.Validation.Number.ValidateTextBoxInputAsDouble);
             TextBoxFloatSwitchDistance.LostFocus += new RoutedEventHandler(Utility.Validation.Number.IsTextBoxTextPositiveDouble);
+            TextBoxFloatSwitchDistance.LostFocus += TextBoxFloatSwitchDistance_LostFocus;
             Load(data);
 
             GeneralUtils.RemoveDragDropFromTextBoxes(this);
@@ -36,7 +36,7 @@ namespace Wizard.Pages.Views
 
         }
 
-        public void Load(Data.Data data)
+        public void Load(Data data)
         {
             this.data = data.TorchTouchOff;
             ComboBoxFloatSwitchType.IsChecked = this.data.TorchFloatSwitchInputType == 0;
@@ -61,7 +61,7 @@ namespace Wizard.Pages.Views
             return true;
         }
 
-        private void HandleToolTouchOffPlcInput(Data.Data data)
+        private void HandleToolTouchOffPlcInput(Data data)
         {
             string definedTorchFloatInputName = "TorchFloatSwitch_I";
             string definedBreakawayInputName = "TorchBreakawayOk";

@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using Wizard.Pages.Data;
 
 namespace Wizard.Pages.Views
 {

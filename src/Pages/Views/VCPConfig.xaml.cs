@@ -1,17 +1,16 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using Wizard.Pages.Data;
 
 namespace Wizard.Pages.Views
 {
     public partial class VCPConfig : Page, IWizardPage
     {
-        private Data.Data data;
+        private Data data;
         private readonly ParmVisibility parmVisibility = new ParmVisibility();
         private readonly ParmVisibility acornParmVis = new ParmVisibility();
 
-        public VCPConfig(Data.Data data)
+        public VCPConfig(Data data)
         {
             InitializeComponent();
             SetBindings();
@@ -21,7 +20,7 @@ namespace Wizard.Pages.Views
 
         }
 
-        public void Load(Data.Data data)
+        public void Load(Data data)
         {
             this.data = data;
             ComboBoxSlowFastJogging.IsChecked = data.VCPConfig.FastJogEnabledOnStart;

@@ -86,10 +86,10 @@ namespace Wizard.Pages.Views
             lockOutZx100Box.IsChecked = data.WirelessMpg.LockOutZx100;
 
             // ToolTips
-            ButtonEditMacro1.ToolTip = "Edits " + MainWindow.rootPath + Macro1Location;
-            ButtonEditMacro2.ToolTip = "Edits " + MainWindow.rootPath + Macro2Location;
-            ButtonEditMacro3.ToolTip = "Edits " + MainWindow.rootPath + Macro3Location;
-            ButtonEditMacro4.ToolTip = "Edits " + MainWindow.rootPath + Macro4Location;
+            ButtonEditMacro1.ToolTip = "Edits " + MainWindow.rootPath + "\\" + Macro1Location;
+            ButtonEditMacro2.ToolTip = "Edits " + MainWindow.rootPath + "\\" + Macro2Location;
+            ButtonEditMacro3.ToolTip = "Edits " + MainWindow.rootPath + "\\" + Macro3Location;
+            ButtonEditMacro4.ToolTip = "Edits " + MainWindow.rootPath + "\\" + Macro4Location;
         }
 
         /// <summary>

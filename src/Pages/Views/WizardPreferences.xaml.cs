@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using Wizard.Resources.Strings;
-using Wizard.UserControls;
 
 namespace Wizard.Pages.Views
 {

@@ -20,7 +20,7 @@ namespace Wizard.Dialogs.Developer.Views.Dialogs
         {
             { "Inputs: General Purpose", typeof(Input) },
             { "Inputs: Probing", typeof(Probe) },
-            { "Inputs: Limits", typeof(Limit) },
+            { "Inputs: Limits", typeof(Plc.Function.Limit) },
             { "Inputs: Home Limits", typeof(HomeLimit) },
             { "Inputs: Homes", typeof(Home) },
             { "Outputs: General Purpose", typeof(Output) }

@@ -1,0 +1,10 @@
+namespace Wizard.Dialogs.Developer
+{
+    /// <summary>
+    /// The pages of the developer options window.
+    /// </summary>
+    public enum DeveloperPage
+    {
+        FunctionEditor
+    }
+}

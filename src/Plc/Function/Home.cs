@@ -1,0 +1,9 @@
+namespace Wizard.Plc.Function
+{
+    /// <summary>
+    /// A home switch input.
+    /// </summary>
+    public class Home : Boundary
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Wizard.Plc.Function
+{
+    /// <summary>
+    /// An output function.
+    /// </summary>
+    public class Output : PlcFunction
+    {
+    }
+}
