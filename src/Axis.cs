@@ -84,6 +84,16 @@ namespace Wizard
         public AxisMotionType LinearOrRotary { get; set; }
 
         /// <summary>
+        /// Motor turns per unit of travel (inch, millimetre or degree).
+        /// </summary>
+        public double TurnsPerUnit { get; set; }
+
+        /// <summary>
+        /// Step counts per motor turn.
+        /// </summary>
+        public double CountsPerTurn { get; set; }
+
+        /// <summary>
         /// Loads the axis's label and properties from the CNC software.
         /// </summary>
         /// <param name="axis">The axis in CNC12</param>
@@ -92,6 +102,10 @@ namespace Wizard
         {
             Label = GeneralUtils.GetAxisLabel(axis);
             LinearOrRotary = GeneralUtils.IsBitSet((int)GeneralUtils.GetParameterValue(axisPropertyParam), 0) ? AxisMotionType.Rotary : AxisMotionType.Linear;
+            MainWindow.skin.axis.GetTurnsPerUnit(axis, out double turnsPerUnit);
+            MainWindow.skin.axis.GetCountsPerTurn(axis, out double countsPerTurn);
+            TurnsPerUnit = turnsPerUnit;
+            CountsPerTurn = countsPerTurn;
         }
 
         /// <summary>
@@ -102,6 +116,8 @@ namespace Wizard
         public void Save(Skinning.Axes axis, CNC12Parameters axisPropertyParam)
         {
             GeneralUtils.SetParameterValue(axisPropertyParam, GeneralUtils.ModifyBitOfParameter(LinearOrRotary == AxisMotionType.Rotary, (int)axisPropertyParam, 0));
+            MainWindow.skin.axis.SetTurnsPerUnit(axis, TurnsPerUnit);
+            MainWindow.skin.axis.SetCountsPerTurn(axis, CountsPerTurn);
         }
 
         /// <summary>

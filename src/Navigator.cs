@@ -75,9 +75,16 @@ namespace Wizard
         {
             switch (pageType)
             {
+                case PageType.InputDefinitions:      return new InputDefinitions(data);
                 case PageType.OutputDefinitions:     return new OutputDefinitions(data);
                 case PageType.DriveType:             return new Pages.Views.DriveType(data);
+                case PageType.AxisConfig:            return new AxisConfig(data);
+                case PageType.AdvAxisConfig:         return new AdvAxisConfig(data);
+                case PageType.AxisHoming:            return new AxisHoming(data);
+                case PageType.AxesPairing:           return new AxesPairing(data);
+                case PageType.SpindleSetup:          return new SpindleSetup(data);
                 case PageType.SecondSpindleSetup:    return new SecondSpindleSetup(data);
+                case PageType.RigidTapping:          return new RigidTapping(data);
                 case PageType.PWMSetup:              return new PWMSetup(data);
                 case PageType.ProbeSetup:            return new Probing(data);
                 case PageType.TorchTouchOff:         return new TorchTouchOff(data);

@@ -292,6 +292,7 @@ namespace CncSkinning
             private readonly bool[] reversal = new bool[NumAxes];
             private readonly double[,] rates = new double[NumAxes, 3];
             private readonly double[] countsPerTurn = new double[NumAxes];
+            private readonly double[] turnsPerUnit = new double[NumAxes];
             private readonly int[,] limits = new int[NumAxes, 2];
             private readonly int[,] homeLimits = new int[NumAxes, 2];
 
@@ -369,6 +370,21 @@ namespace CncSkinning
             /// Sets the encoder counts per turn.
             /// </summary>
             public void SetCountsPerTurn(Axes axis, double counts) => countsPerTurn[(int)axis] = counts;
+
+            /// <summary>
+            /// Gets the encoder counts per turn.
+            /// </summary>
+            public void GetCountsPerTurn(Axes axis, out double counts) => counts = countsPerTurn[(int)axis];
+
+            /// <summary>
+            /// Sets the motor turns per inch or degree.
+            /// </summary>
+            public void SetTurnsPerUnit(Axes axis, double turns) => turnsPerUnit[(int)axis] = turns;
+
+            /// <summary>
+            /// Gets the motor turns per inch or degree.
+            /// </summary>
+            public void GetTurnsPerUnit(Axes axis, out double turns) => turns = turnsPerUnit[(int)axis];
 
             /// <summary>
             /// Sets the limit input of a direction.
