@@ -2643,6 +2643,8 @@ N1000");
                     GeneralUtils.SetParameterValue(CNC12Parameters.RT_SPINDLE_CUTOFF_DRIFT_PARM, SpindleDrift);
                     GeneralUtils.SetParameterValue(CNC12Parameters.THREADING_AND_TAPPING_ACCEL_DECEL_DISTANCE_PARM, RigidTappingAccelDistance);
                     GeneralUtils.SetParameterValue(CNC12Parameters.THREADING_AND_TAPPING_ACCEL_DECEL_ROT_DEG_STEP_AMT_PARM, RigidTappingSyncDistance);
+                    GeneralUtils.SetParameterValue(CNC12Parameters.SPIN_CCW_MFUN_PARM, MfuncToRunBottomOfG84);
+                    GeneralUtils.SetParameterValue(CNC12Parameters.SPIN_CW_MFUN_PARM, MfuncToRunBottomOfG74);
                 }
                 else
                 {

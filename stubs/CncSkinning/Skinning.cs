@@ -44,8 +44,7 @@ namespace CncSkinning
             Z = AXIS_GROUP_A_CS2,
             A = AXIS_GROUP_A_CS3,
             B = AXIS_GROUP_B_BASE,
-            C = AXIS_GROUP_B_CS1,
-            xAxis = X
+            C = AXIS_GROUP_B_CS1
         }
 
         /// <summary>
