@@ -13,7 +13,7 @@ namespace Wizard
         /// <summary>
         /// The machine type: "Mill", "Lathe", "Router" or "Plasma".
         /// </summary>
-        public object MachineCategory
+        public string MachineCategory
         {
             get
             {
@@ -36,7 +36,7 @@ namespace Wizard
         /// <summary>
         /// True when the tool changer's assignments are active.
         /// </summary>
-        public object ATCActiveAssignment
+        public bool ATCActiveAssignment
         {
             get { return MainWindow.wizardSettings.ATCActiveAssignment; }
         }
@@ -44,7 +44,7 @@ namespace Wizard
         /// <summary>
         /// True when automatic tool change is on.
         /// </summary>
-        public object AutoToolChange
+        public bool AutoToolChange
         {
             get { return MainWindow.wizardSettings.AutoToolChange; }
         }

@@ -687,7 +687,7 @@ namespace Wizard
 
         private void SaveButton_Click(object sender, RoutedEventArgs e)
         {
-            NavigatorMain.SaveCurrentPage();
+            if (!NavigatorMain.SaveCurrentPage()) return;
 
             bool hasScannerFlipped = false;
             bool hasErrors         = false;

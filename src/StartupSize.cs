@@ -5,8 +5,17 @@ namespace Wizard
     /// </summary>
     public enum StartupSize
     {
+        /// <summary>
+        /// The size and place of CNC12's window.
+        /// </summary>
         MatchCNC,
+        /// <summary>
+        /// The normal size.
+        /// </summary>
         Normal,
+        /// <summary>
+        /// Filling the screen.
+        /// </summary>
         Maximized
     }
 }

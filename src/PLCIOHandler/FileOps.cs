@@ -13,22 +13,15 @@ namespace Wizard.PLCIOHandler
         /// Reads the lines of a file
         /// </summary>
         /// <param name="path">the file</param>
-        /// <param name="throwOnError">true: a failure is thrown to the caller; false: an empty list is returned</param>
+        /// <param name="missingAsEmpty">true: a file that does not exist reads as no lines; false: it is an error</param>
         /// <returns>the lines of the file</returns>
-        public static List<string> TryReadFile(string path, bool throwOnError)
+        public static List<string> TryReadFile(string path, bool missingAsEmpty)
         {
-            try
+            if (missingAsEmpty && !File.Exists(path))
             {
-                return new List<string>(File.ReadAllLines(path));
-            }
-            catch (Exception)
-            {
-                if (throwOnError)
-                {
-                    throw;
-                }
                 return new List<string>();
             }
+            return new List<string>(File.ReadAllLines(path));
         }
 
         /// <summary>

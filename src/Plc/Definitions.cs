@@ -109,15 +109,6 @@ namespace Wizard.Plc
             return new XDocument(new XElement("PlcDefinitions", new XAttribute("Version", Version), All.Select(definition => WriteFunction(definition.Function))));
         }
 
-        /// <summary>
-        /// Writes the definitions to the data file.
-        /// </summary>
-        /// <param name="path">Path of the PLC definitions data file</param>
-        public void Save(string path)
-        {
-            ToXml().Save(path);
-        }
-
         static PlcFunction ReadFunction(XElement element)
         {
             PlcFunction function;
@@ -168,41 +159,21 @@ namespace Wizard.Plc
 
         static XElement WriteFunction(PlcFunction function)
         {
-            XElement element = new XElement(function.GetType().Name, new XAttribute("Name", function.Name ?? ""), new XAttribute("Order", function.Order));
+            XElement element = new XElement(function.GetType().Name, new XAttribute("Name", function.Name), new XAttribute("Order", function.Order));
             if (function is Boundary boundary)
             {
                 element.Add(new XAttribute("Axis", boundary.Axis), new XAttribute("Direction", boundary.Direction));
             }
-            element.Add(new XAttribute("Machine", string.Join(" ", function.Machine)));
-            if (function.IsRequired)
-            {
-                element.Add(new XAttribute("IsRequired", true));
-            }
-            if (function.Safety)
-            {
-                element.Add(new XAttribute("Safety", true));
-            }
-            if (function.Hidden)
-            {
-                element.Add(new XAttribute("Hidden", true));
-            }
-            if (function.IsCustom)
-            {
-                element.Add(new XAttribute("IsCustom", true));
-            }
-            if (function.IsATC)
-            {
-                element.Add(new XAttribute("IsATC", true));
-            }
-            if (function.MemBit != 0)
-            {
-                element.Add(new XAttribute("MemBit", function.MemBit));
-            }
-            if (function.RestrictedTo.Count > 0)
-            {
-                element.Add(new XAttribute("RestrictedTo", string.Join(" ", function.RestrictedTo)));
-            }
-            element.Add(new XAttribute("ConfigLine", function.ConfigLine ?? ""), new XAttribute("Tooltip", function.Tooltip ?? ""));
+            element.Add(new XAttribute("Machine", string.Join(" ", function.Machine)),
+                new XAttribute("IsRequired", function.IsRequired),
+                new XAttribute("Safety", function.Safety),
+                new XAttribute("Hidden", function.Hidden),
+                new XAttribute("IsCustom", function.IsCustom),
+                new XAttribute("IsATC", function.IsATC),
+                new XAttribute("MemBit", function.MemBit),
+                new XAttribute("RestrictedTo", string.Join(" ", function.RestrictedTo)),
+                new XAttribute("ConfigLine", function.ConfigLine),
+                new XAttribute("Tooltip", function.Tooltip));
             return element;
         }
 

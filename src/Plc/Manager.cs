@@ -82,14 +82,11 @@ namespace Wizard.Plc
         {
             get
             {
-                if (Definitions == null)
-                {
-                    return false;
-                }
                 List<string> missing = Definitions.MissingRequired(machine).Select(definition => definition.Function.DisplayName).ToList();
                 if (missing.Count > 0)
                 {
-                    ShowMissing(missing);
+                    MessageUtils.ShowErrorMessage("These required PLC functions are not assigned to an input or output: "
+                        + string.Join(", ", missing) + ". Assign them on the Input Definitions or Output Definitions page, then save again.");
                 }
                 return missing.Count > 0;
             }
@@ -101,12 +98,6 @@ namespace Wizard.Plc
         public void Save()
         {
             Configuration.Save();
-        }
-
-        static void ShowMissing(List<string> missing)
-        {
-            MessageUtils.ShowErrorMessage("These required PLC functions are not assigned to an input or output: "
-                + string.Join(", ", missing) + ". Assign them on the Input Definitions or Output Definitions page, then save again.");
         }
     }
 }

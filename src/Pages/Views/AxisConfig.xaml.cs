@@ -155,7 +155,8 @@ namespace Wizard.Pages.Views
             };
             calculateAxisConfig.ShowDialog();
 
-            if (calculateAxisConfig.axis > 0)
+            // the calculator closes itself only on a result; closed by hand, it leaves one of them 0
+            if (calculateAxisConfig.axis > 0 && calculateAxisConfig.overallturn > 0 && calculateAxisConfig.stepsrev > 0)
             {
                 turnsPerUnitInputs[calculateAxisConfig.axis - 1].Text = calculateAxisConfig.overallturn.ToString();
                 countsPerTurnInputs[calculateAxisConfig.axis - 1].Text = calculateAxisConfig.stepsrev.ToString();

@@ -1,7 +1,6 @@
-using System.Windows;
 using System.Windows.Controls;
-using Wizard.Resources.Strings;
 using Wizard.Utility;
+using Wizard.Utility.Validation;
 
 namespace Wizard.Pages.Views
 {
@@ -12,7 +11,6 @@ namespace Wizard.Pages.Views
     {
         private Data data;
         private readonly ParmVisibility parmVisibility = new ParmVisibility();
-        private readonly ParmVisibility plasmaParmVisibility = new ParmVisibility();
 
         public CNCControlPreferences(Data data)
         {
@@ -25,20 +23,18 @@ namespace Wizard.Pages.Views
             // the arc diameter is the plasma's
             if (!MainWindow.mainWindow.IsPlasma)
             {
-                arcDiameterTextBlock.Visibility = Visibility.Collapsed;
-                arcDiameterInput.Visibility = Visibility.Collapsed;
-                plasmaParmVisibility.MillVisibility = Visibility.Collapsed;
+                GeneralUtils.CollapseGridRow(GridMain, arcDiameterInput);
             }
 
             Load(data);
             SetBindings();
-            Wizard.Utility.GeneralUtils.RemoveDragDropFromTextBoxes(this);
-            passwordInput.LostFocus += Wizard.Utility.Validation.Number.IsTextBoxTextInteger;
-            droPrecisionInput.LostFocus += Wizard.Utility.Validation.Number.IsTextBoxTextInteger;
-            filterDateInput.LostFocus += Wizard.Utility.Validation.Number.IsTextBoxTextPositiveDouble;
-            feedrateOverrideMaxInput.LostFocus += Wizard.Utility.Validation.Number.IsTextBoxTextInteger;
-            feedrateOverrideMinInput.LostFocus += Wizard.Utility.Validation.Number.IsTextBoxTextInteger;
-            arcDiameterInput.LostFocus += Wizard.Utility.Validation.Number.IsTextBoxTextPositiveDouble;
+            GeneralUtils.RemoveDragDropFromTextBoxes(this);
+            passwordInput.LostFocus += Number.IsTextBoxTextInteger;
+            droPrecisionInput.LostFocus += Number.IsTextBoxTextInteger;
+            filterDateInput.LostFocus += Number.IsTextBoxTextPositiveDouble;
+            feedrateOverrideMaxInput.LostFocus += Number.IsTextBoxTextInteger;
+            feedrateOverrideMinInput.LostFocus += Number.IsTextBoxTextInteger;
+            arcDiameterInput.LostFocus += Number.IsTextBoxTextPositiveDouble;
         }
 
         public void Load(Data data)
@@ -72,15 +68,13 @@ namespace Wizard.Pages.Views
 
         public bool Save()
         {
-            if (!TryGetInteger(passwordInput, out int password) || !TryGetInteger(droPrecisionInput, out int droPrecision)
-                || !TryGetInteger(feedrateOverrideMaxInput, out int feedrateOverrideMax)
-                || !TryGetInteger(feedrateOverrideMinInput, out int feedrateOverrideMin))
+            if (!Number.IsValidNumber(passwordInput.Text, out double password)
+                || !Number.IsValidNumber(droPrecisionInput.Text, out double droPrecision)
+                || !Number.IsValidNumber(filterDateInput.Text, out double filterDate)
+                || !Number.IsValidNumber(feedrateOverrideMaxInput.Text, out double feedrateOverrideMax)
+                || !Number.IsValidNumber(feedrateOverrideMinInput.Text, out double feedrateOverrideMin)
+                || !Number.IsValidNumber(arcDiameterInput.Text, out double arcDiameter))
             {
-                return false;
-            }
-            if (!double.TryParse(filterDateInput.Text, out double filterDate) || !double.TryParse(arcDiameterInput.Text, out double arcDiameter))
-            {
-                MessageUtils.ShowErrorMessage(Messages.DoubleMessage);
                 return false;
             }
 
@@ -88,19 +82,19 @@ namespace Wizard.Pages.Views
 
             preferences.USBStartup = usbStartupBox.IsChecked == true;
             // UsePassword encodes Password, so Password is set first
-            preferences.Password = password;
+            preferences.Password = (int)password;
             preferences.UsePassword = usePasswordBox.IsChecked == true;
             preferences.DisplayMachineCoordinates = displayMachineCoordinatesBox.IsChecked == true;
             preferences.DisplayDistToGo = displayDistToGoBox.IsChecked == true;
-            preferences.DroPrecision = droPrecision;
+            preferences.DroPrecision = (int)droPrecision;
             if (displayActiveGCodesComboBox.SelectedIndex != -1)
             {
                 preferences.DisplayActiveGCodes = (DisplayActiveGCodes)displayActiveGCodesComboBox.SelectedIndex;
             }
             preferences.FilterDate = filterDate;
             preferences.DefaultSimplePLCDiagnostics = defaultSimplePLCDiagnosticsBox.IsChecked == true;
-            preferences.FeedrateOverrideMax = feedrateOverrideMax;
-            preferences.FeedrateOverrideMin = feedrateOverrideMin;
+            preferences.FeedrateOverrideMax = (int)feedrateOverrideMax;
+            preferences.FeedrateOverrideMin = (int)feedrateOverrideMin;
             preferences.RunTimeGraphics = runTimeGraphicsBox.IsChecked == true;
             preferences.ForgetLastJob = forgetLastJobBox.IsChecked == true;
             preferences.AllowCycleStartInRunMenu = allowCycleStartInRunMenuBox.IsChecked == true;
@@ -118,32 +112,14 @@ namespace Wizard.Pages.Views
         public void Refresh()
         {
             parmVisibility.ParameterVisibility = MainWindow.mainWindow.ParametersVisible;
-            plasmaParmVisibility.ParameterVisibility = MainWindow.mainWindow.ParametersVisible;
-        }
-
-        /// <summary>
-        /// Reads a whole number from a text box, telling the user when it is not one.
-        /// </summary>
-        private static bool TryGetInteger(TextBox textBox, out int value)
-        {
-            if (int.TryParse(textBox.Text, out value))
-            {
-                return true;
-            }
-            MessageUtils.ShowErrorMessage(Messages.IsInterger);
-            textBox.Focus();
-            return false;
         }
 
         private void SetBindings()
         {
             parmVisibility.ParameterVisibility = MainWindow.mainWindow.ParametersVisible;
-            plasmaParmVisibility.ParameterVisibility = MainWindow.mainWindow.ParametersVisible;
 
             var binding = new System.Windows.Data.Binding("ParameterVisibility");
             binding.Source = parmVisibility;
-            var plasmaBinding = new System.Windows.Data.Binding("MillParmVisibility");
-            plasmaBinding.Source = plasmaParmVisibility;
 
             usbStartupParmValue.SetBinding(TextBlock.VisibilityProperty, binding);
             usePasswordParmValue.SetBinding(TextBlock.VisibilityProperty, binding);
@@ -163,7 +139,7 @@ namespace Wizard.Pages.Views
             setEnterKeyParmValue.SetBinding(TextBlock.VisibilityProperty, binding);
             worklightParmValue.SetBinding(TextBlock.VisibilityProperty, binding);
             poppinsParmValue.SetBinding(TextBlock.VisibilityProperty, binding);
-            arcDiameterParmValue.SetBinding(TextBlock.VisibilityProperty, plasmaBinding);
+            arcDiameterParmValue.SetBinding(TextBlock.VisibilityProperty, binding);
             previewGcodeParmValue.SetBinding(TextBlock.VisibilityProperty, binding);
             unhomeAfterEstopParmValue.SetBinding(TextBlock.VisibilityProperty, binding);
         }

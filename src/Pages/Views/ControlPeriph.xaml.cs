@@ -1,6 +1,6 @@
 using System.Windows.Controls;
-using Wizard.Resources.Strings;
 using Wizard.Utility;
+using Wizard.Utility.Validation;
 
 namespace Wizard.Pages.Views
 {
@@ -18,9 +18,9 @@ namespace Wizard.Pages.Views
 
             Load(data);
             SetBindings();
-            Wizard.Utility.GeneralUtils.RemoveDragDropFromTextBoxes(this);
-            laserXOffsetInput.LostFocus += Wizard.Utility.Validation.Number.IsTextBoxTextDouble;
-            laserYOffsetInput.LostFocus += Wizard.Utility.Validation.Number.IsTextBoxTextDouble;
+            GeneralUtils.RemoveDragDropFromTextBoxes(this);
+            laserXOffsetInput.LostFocus += Number.IsTextBoxTextDouble;
+            laserYOffsetInput.LostFocus += Number.IsTextBoxTextDouble;
         }
 
         public void Load(Data data)
@@ -36,9 +36,8 @@ namespace Wizard.Pages.Views
 
         public bool Save()
         {
-            if (!double.TryParse(laserXOffsetInput.Text, out double laserX) || !double.TryParse(laserYOffsetInput.Text, out double laserY))
+            if (!Number.IsValidNumber(laserXOffsetInput.Text, out double laserX) || !Number.IsValidNumber(laserYOffsetInput.Text, out double laserY))
             {
-                MessageUtils.ShowErrorMessage(Messages.DoubleMessage);
                 return false;
             }
 

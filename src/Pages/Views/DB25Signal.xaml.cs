@@ -106,7 +106,7 @@ namespace Wizard.Pages.Views
                 {
                     data.DB25Signal.AcornDB25Table.ClearPin(pinNumber);
                 }
-                UpdateSignalNames();
+                UpdatePinMappingComboBoxes();
             }
         }
 
@@ -121,31 +121,13 @@ namespace Wizard.Pages.Views
                     {
                         db25PinBox.Value.SelectedIndex = db25Pin.ParamNumber - 800;
                         match = true;
+                        ((TextBlock)FindName("signalNamePin" + db25PinBox.Key)).Text = db25Pin.Name;
                     }
                 }
                 if (!match)
                 {
                     db25PinBox.Value.SelectedIndex = 0;
-                }
-            }
-            UpdateSignalNames();
-        }
-
-        /// <summary>
-        /// Shows the signal on each pin of the DB25 diagram.
-        /// </summary>
-        private void UpdateSignalNames()
-        {
-            foreach (KeyValuePair<int, ComboBox> db25PinBox in DB25PinBoxes)
-            {
-                TextBlock signalName = (TextBlock)FindName("signalNamePin" + db25PinBox.Key);
-                signalName.Text = string.Empty;
-                foreach (DB25Pin db25Pin in data.DB25Signal.AcornDB25Table.outMap)
-                {
-                    if (db25Pin.PinNumber == db25PinBox.Key)
-                    {
-                        signalName.Text = db25Pin.Name;
-                    }
+                    ((TextBlock)FindName("signalNamePin" + db25PinBox.Key)).Text = "";
                 }
             }
         }

@@ -1,6 +1,6 @@
 using System.Windows.Controls;
-using Wizard.Resources.Strings;
 using Wizard.Utility;
+using Wizard.Utility.Validation;
 
 namespace Wizard.Pages.Views
 {
@@ -18,13 +18,13 @@ namespace Wizard.Pages.Views
 
             Load(data);
             SetBindings();
-            Wizard.Utility.GeneralUtils.RemoveDragDropFromTextBoxes(this);
-            mpg1DetentsInput.LostFocus += Wizard.Utility.Validation.Number.IsTextBoxTextPositiveDouble;
-            mpg1CountsInput.LostFocus += Wizard.Utility.Validation.Number.IsTextBoxTextPositiveDouble;
-            mpg2DetentsInput.LostFocus += Wizard.Utility.Validation.Number.IsTextBoxTextPositiveDouble;
-            mpg2CountsInput.LostFocus += Wizard.Utility.Validation.Number.IsTextBoxTextPositiveDouble;
-            mpg3DetentsInput.LostFocus += Wizard.Utility.Validation.Number.IsTextBoxTextPositiveDouble;
-            mpg3CountsInput.LostFocus += Wizard.Utility.Validation.Number.IsTextBoxTextPositiveDouble;
+            GeneralUtils.RemoveDragDropFromTextBoxes(this);
+            mpg1DetentsInput.LostFocus += Number.IsTextBoxTextPositiveDouble;
+            mpg1CountsInput.LostFocus += Number.IsTextBoxTextPositiveDouble;
+            mpg2DetentsInput.LostFocus += Number.IsTextBoxTextPositiveDouble;
+            mpg2CountsInput.LostFocus += Number.IsTextBoxTextPositiveDouble;
+            mpg3DetentsInput.LostFocus += Number.IsTextBoxTextPositiveDouble;
+            mpg3CountsInput.LostFocus += Number.IsTextBoxTextPositiveDouble;
         }
 
         public void Load(Data data)
@@ -49,9 +49,12 @@ namespace Wizard.Pages.Views
 
         public bool Save()
         {
-            if (!TryGetDouble(mpg1DetentsInput, out double mpg1Detents) || !TryGetDouble(mpg1CountsInput, out double mpg1Counts)
-                || !TryGetDouble(mpg2DetentsInput, out double mpg2Detents) || !TryGetDouble(mpg2CountsInput, out double mpg2Counts)
-                || !TryGetDouble(mpg3DetentsInput, out double mpg3Detents) || !TryGetDouble(mpg3CountsInput, out double mpg3Counts))
+            if (!Number.IsValidNumber(mpg1DetentsInput.Text, out double mpg1Detents)
+                || !Number.IsValidNumber(mpg1CountsInput.Text, out double mpg1Counts)
+                || !Number.IsValidNumber(mpg2DetentsInput.Text, out double mpg2Detents)
+                || !Number.IsValidNumber(mpg2CountsInput.Text, out double mpg2Counts)
+                || !Number.IsValidNumber(mpg3DetentsInput.Text, out double mpg3Detents)
+                || !Number.IsValidNumber(mpg3CountsInput.Text, out double mpg3Counts))
             {
                 return false;
             }
@@ -86,20 +89,6 @@ namespace Wizard.Pages.Views
         public void Refresh()
         {
             parmVisibility.ParameterVisibility = MainWindow.mainWindow.ParametersVisible;
-        }
-
-        /// <summary>
-        /// Reads a number from a text box, telling the user when it is not one.
-        /// </summary>
-        private static bool TryGetDouble(TextBox textBox, out double value)
-        {
-            if (double.TryParse(textBox.Text, out value))
-            {
-                return true;
-            }
-            MessageUtils.ShowErrorMessage(Messages.DoubleMessage);
-            textBox.Focus();
-            return false;
         }
 
         private void SetBindings()

@@ -1,13 +1,9 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using Wizard.Plc;
 using Wizard.Plc.Controls;
 using Wizard.Plc.Function;
-using Wizard.Plc.Configuration;
-using Label = System.Windows.Controls.Label;
-using Page = System.Windows.Controls.Page;
 
 namespace Wizard.Pages.Views
 {
@@ -16,11 +12,7 @@ namespace Wizard.Pages.Views
     /// </summary>
     public partial class InputDefinitions : IODefinitionPage, IWizardPage
     {
-
-        private readonly string[] InputDefinitionsTypesMill = { "All", "Safety", "Mill", "ATC", "Custom" };
-        private readonly string[] InputDefinitionsTypesLathe = { "All", "Safety", "Lathe", "ATC", "Custom" };
-        private readonly string[] InputDefinitionsTypesRouter = { "All", "Safety", "Router", "ATC", "Custom" };
-        private readonly string[] InputDefinitionsTypesPlasma = { "All", "Safety", "Plasma", "Custom" };
+        private readonly MachineType machine;
 
         /// <summary>
         /// Construction
@@ -30,35 +22,16 @@ namespace Wizard.Pages.Views
             InitializeComponent();
             controlVersion = IODefinitionContainer.Version.Input;
 
-            if (MainWindow.mainWindow.IsMill)
-            {
-                ComboBoxInputDefinitions.ItemsSource = InputDefinitionsTypesMill;
-                ComboBoxInputDefinitions.SelectedItem = "Mill";
-            }
-            else if (MainWindow.mainWindow.IsLathe)
-            {
-                ComboBoxInputDefinitions.ItemsSource = InputDefinitionsTypesLathe;
-                ComboBoxInputDefinitions.SelectedItem = "Lathe";
-            }
-            else if (MainWindow.mainWindow.IsRouter)
-            {
-                ComboBoxInputDefinitions.ItemsSource = InputDefinitionsTypesRouter;
-                ComboBoxInputDefinitions.SelectedItem = "Router";
-            }
-            else if (MainWindow.mainWindow.IsPlasma)
-            {
-                ComboBoxInputDefinitions.ItemsSource = InputDefinitionsTypesPlasma;
-                ComboBoxInputDefinitions.SelectedItem = "Plasma";
-            }
+            machine = MainWindow.mainWindow.IsMill ? MachineType.Mill
+                : MainWindow.mainWindow.IsLathe ? MachineType.Lathe
+                : MainWindow.mainWindow.IsRouter ? MachineType.Router
+                : MachineType.Plasma;
+            ComboBoxInputDefinitions.ItemsSource = machine == MachineType.Plasma
+                ? new[] { "All", "Safety", machine.ToString(), "Custom" }
+                : new[] { "All", "Safety", machine.ToString(), "ATC", "Custom" };
+            ComboBoxInputDefinitions.SelectedItem = machine.ToString();
 
-            if (MainWindow.mainWindow.IsAcornSix || MainWindow.mainWindow.IsHickory)
-            {
-                TitleLabel.Content = "Acorn Integrated Inputs 1-16";
-            }
-            else
-            {
-                TitleLabel.Content = "Acorn Integrated Inputs 1-8";
-            }
+            TitleLabel.Content = "Acorn Integrated Inputs 1-" + (MainWindow.mainWindow.IsAcornSix || MainWindow.mainWindow.IsHickory ? 16 : 8);
 
             Load(data);
         }
@@ -102,43 +75,17 @@ namespace Wizard.Pages.Views
             }
         }
 
-
+        /// <summary>
+        /// Shows the input definitions not assigned, in the list of each kind.
+        /// </summary>
         public override void RefreshDefinitionListboxes()
         {
-            ListViewRegular.ItemsSource = Data.Plc.Definitions.Available.ToList().FindAll(x => x.Function is Input && !x.Function.IsCustom && !x.Function.Hidden);
-            ListViewSafety.ItemsSource = Data.Plc.Definitions.Available.ToList().FindAll(x => x.Function is Input && x.Function.Safety && !x.Function.Hidden);
-
-            if (MainWindow.mainWindow.IsMill)
-            {
-                ListViewMachine.ItemsSource = Data.Plc.Definitions.Available.ToList().FindAll(x =>
-                            x.Function is Input && !x.Function.IsCustom && (x.Function.Machine.ToList().Contains(MachineType.Mill) || x.Function.Machine.ToList().Contains(MachineType.All)) && !x.Function.Hidden
-                );
-            }
-            if (MainWindow.mainWindow.IsLathe)
-            {
-                ListViewMachine.ItemsSource = Data.Plc.Definitions.Available.ToList().FindAll(x =>
-                            x.Function is Input && !x.Function.IsCustom && (x.Function.Machine.ToList().Contains(MachineType.Lathe) || x.Function.Machine.ToList().Contains(MachineType.All)) && !x.Function.Hidden
-                );
-            }
-            if (MainWindow.mainWindow.IsRouter)
-            {
-                ListViewMachine.ItemsSource = Data.Plc.Definitions.Available.ToList().FindAll(x =>
-                            x.Function is Input && !x.Function.IsCustom && (x.Function.Machine.ToList().Contains(MachineType.Router) || x.Function.Machine.ToList().Contains(MachineType.All)) && !x.Function.Hidden
-                );
-            }
-
-
-            ListViewATC.ItemsSource = Data.Plc.Definitions.Available.ToList().FindAll(x => x.Function is Input && !x.Function.IsCustom && x.Function.IsATC);
-            if (MainWindow.mainWindow.IsPlasma)
-            {
-                ListViewMachine.ItemsSource = Data.Plc.Definitions.Available.ToList().FindAll(x =>
-                            x.Function is Input && !x.Function.IsCustom && (x.Function.Machine.ToList().Contains(MachineType.Plasma) || x.Function.Machine.ToList().Contains(MachineType.All)) && !x.Function.Hidden
-                );
-
-                ListViewATC.ItemsSource = Data.Plc.Definitions.Available.ToList().FindAll(x => x.Function is Input && x.Function.IsCustom && !x.Function.Hidden);
-            }
-
-            ListViewCustom.ItemsSource = Data.Plc.Definitions.Available.ToList().FindAll(x => x.Function is Input && x.Function.IsCustom && !x.Function.Hidden);
+            List<Definition> inputs = Data.Plc.Definitions.Available.Where(x => x.Function is Input && !x.Function.Hidden).ToList();
+            ListViewRegular.ItemsSource = inputs.FindAll(x => !x.Function.IsCustom);
+            ListViewSafety.ItemsSource = inputs.FindAll(x => x.Function.Safety);
+            ListViewMachine.ItemsSource = inputs.FindAll(x => !x.Function.IsCustom && (x.Function.Machine.Contains(machine) || x.Function.Machine.Contains(MachineType.All)));
+            ListViewATC.ItemsSource = inputs.FindAll(x => !x.Function.IsCustom && x.Function.IsATC);
+            ListViewCustom.ItemsSource = inputs.FindAll(x => x.Function.IsCustom);
         }
 
         /// <summary>
@@ -151,7 +98,7 @@ namespace Wizard.Pages.Views
         }
 
         /// <summary>
-        /// Load the configuration (and change selected items depending on type of configuration)
+        /// Shows the configuration's inputs in the containers.
         /// </summary>
         protected override void LoadConfiguration(Plc.Configuration.Manager configuration)
         {
@@ -161,21 +108,19 @@ namespace Wizard.Pages.Views
             }
         }
 
+        /// <summary>
+        /// Keeps the inputs assigned in the containers and unassigns the others.
+        /// </summary>
         protected override void UpdateSelectedDefinitions()
         {
-            List<Definition> selected = new List<Definition>();
-            foreach (IODefinitionContainer ioContainer in ioDefinitionContainers)
-            {
-                selected.AddRange(ioContainer.GetDefinitions());
-            }
-            Data.Plc.Definitions.UpdateSelectedInputs(selected);
+            Data.Plc.Definitions.UpdateSelectedInputs(ioDefinitionContainers.SelectMany(ioContainer => ioContainer.GetDefinitions()).ToList());
         }
 
+        /// <summary>
+        /// Nothing on this page shows parameter numbers.
+        /// </summary>
         public void Refresh()
         {
-
         }
-
-
     }
 }

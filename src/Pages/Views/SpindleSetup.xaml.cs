@@ -119,7 +119,6 @@ namespace Wizard.Pages.Views
 
             if (!MainWindow.mainWindow.IsLathe)
             {
-                GeneralUtils.CollapseGridRow(GridMain, gangBox);
                 GeneralUtils.CollapseGridRow(GridMain, g98DefaultBox);
                 GeneralUtils.CollapseGridRow(GridMain, toolOrientationBox);
                 GeneralUtils.CollapseGridRow(GridMain, reverseDirectionBox);

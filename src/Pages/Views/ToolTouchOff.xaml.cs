@@ -1,7 +1,6 @@
-using System.Windows;
 using System.Windows.Controls;
-using Wizard.Resources.Strings;
 using Wizard.Utility;
+using Wizard.Utility.Validation;
 
 namespace Wizard.Pages.Views
 {
@@ -17,18 +16,18 @@ namespace Wizard.Pages.Views
         {
             InitializeComponent();
 
+            HideRows();
             Load(data);
-            ShowMachineTypeRows();
             SetBindings();
-            Wizard.Utility.GeneralUtils.RemoveDragDropFromTextBoxes(this);
-            toolTouchOffTypeInput.LostFocus += Wizard.Utility.Validation.Number.IsTextBoxTextInteger;
-            detectorHeightInput.LostFocus += Wizard.Utility.Validation.Number.IsTextBoxTextDouble;
-            fixedTTXPosInput.LostFocus += Wizard.Utility.Validation.Number.IsTextBoxTextDouble;
-            fixedTTYPosInput.LostFocus += Wizard.Utility.Validation.Number.IsTextBoxTextDouble;
-            fixedTTZPosInput.LostFocus += Wizard.Utility.Validation.Number.IsTextBoxTextDouble;
-            ttSafetyClearanceInput.LostFocus += Wizard.Utility.Validation.Number.IsTextBoxTextPositiveDouble;
-            xStylusSizeInput.LostFocus += Wizard.Utility.Validation.Number.IsTextBoxTextPositiveDouble;
-            zStylusSizeInput.LostFocus += Wizard.Utility.Validation.Number.IsTextBoxTextPositiveDouble;
+            GeneralUtils.RemoveDragDropFromTextBoxes(this);
+            toolTouchOffTypeInput.LostFocus += Number.IsTextBoxTextInteger;
+            detectorHeightInput.LostFocus += Number.IsTextBoxTextDouble;
+            fixedTTXPosInput.LostFocus += Number.IsTextBoxTextDouble;
+            fixedTTYPosInput.LostFocus += Number.IsTextBoxTextDouble;
+            fixedTTZPosInput.LostFocus += Number.IsTextBoxTextDouble;
+            ttSafetyClearanceInput.LostFocus += Number.IsTextBoxTextPositiveDouble;
+            xStylusSizeInput.LostFocus += Number.IsTextBoxTextPositiveDouble;
+            zStylusSizeInput.LostFocus += Number.IsTextBoxTextPositiveDouble;
         }
 
         public void Load(Data data)
@@ -54,20 +53,19 @@ namespace Wizard.Pages.Views
 
         public bool Save()
         {
-            if (!int.TryParse(toolTouchOffTypeInput.Text, out int toolTouchOffType))
-            {
-                MessageUtils.ShowErrorMessage(Messages.IsInterger);
-                return false;
-            }
-            if (!TryGetDouble(detectorHeightInput, out double height)
-                || !TryGetDouble(fixedTTXPosInput, out double fixedX) || !TryGetDouble(fixedTTYPosInput, out double fixedY)
-                || !TryGetDouble(fixedTTZPosInput, out double fixedZ) || !TryGetDouble(ttSafetyClearanceInput, out double clearance)
-                || !TryGetDouble(xStylusSizeInput, out double xStylus) || !TryGetDouble(zStylusSizeInput, out double zStylus))
+            if (!Number.IsValidNumber(toolTouchOffTypeInput.Text, out double toolTouchOffType)
+                || !Number.IsValidNumber(detectorHeightInput.Text, out double height)
+                || !Number.IsValidNumber(fixedTTXPosInput.Text, out double fixedX)
+                || !Number.IsValidNumber(fixedTTYPosInput.Text, out double fixedY)
+                || !Number.IsValidNumber(fixedTTZPosInput.Text, out double fixedZ)
+                || !Number.IsValidNumber(ttSafetyClearanceInput.Text, out double clearance)
+                || !Number.IsValidNumber(xStylusSizeInput.Text, out double xStylus)
+                || !Number.IsValidNumber(zStylusSizeInput.Text, out double zStylus))
             {
                 return false;
             }
 
-            data.ToolTouchOff.ToolTouchOffType = toolTouchOffType;
+            data.ToolTouchOff.ToolTouchOffType = (int)toolTouchOffType;
             if (inputTypeComboBox.SelectedIndex != -1)
             {
                 data.ToolTouchOff.ToolTouchOffInputType = (InputType)inputTypeComboBox.SelectedIndex;
@@ -95,46 +93,24 @@ namespace Wizard.Pages.Views
         }
 
         /// <summary>
-        /// Reads a number from a text box, telling the user when it is not one.
-        /// </summary>
-        private static bool TryGetDouble(TextBox textBox, out double value)
-        {
-            if (double.TryParse(textBox.Text, out value))
-            {
-                return true;
-            }
-            MessageUtils.ShowErrorMessage(Messages.DoubleMessage);
-            textBox.Focus();
-            return false;
-        }
-
-        /// <summary>
         /// The stylus values are the lathe's; the detector options and position are the mill's, router's and plasma's.
         /// </summary>
-        private void ShowMachineTypeRows()
+        private void HideRows()
         {
-            UIElement[] millRows =
+            if (MainWindow.mainWindow.IsLathe)
             {
-                useTTDeviceForZRefTextBlock, useTTDeviceForZRefBox,
-                subtractTTDeviceHeightTextBlock, subtractTTDeviceHeightBox,
-                detectorLocationReturnPointTextBlock, detectorLocationReturnPointBox,
-                fixedTTXPosTextBlock, fixedTTXPosInput,
-                fixedTTYPosTextBlock, fixedTTYPosInput,
-                fixedTTZPosTextBlock, fixedTTZPosInput
-            };
-            UIElement[] latheRows =
+                GeneralUtils.CollapseGridRow(GridMain, useTTDeviceForZRefBox);
+                GeneralUtils.CollapseGridRow(GridMain, subtractTTDeviceHeightBox);
+                GeneralUtils.CollapseGridRow(GridMain, detectorLocationReturnPointBox);
+                GeneralUtils.CollapseGridRow(GridMain, fixedTTXPosInput);
+                GeneralUtils.CollapseGridRow(GridMain, fixedTTYPosInput);
+                GeneralUtils.CollapseGridRow(GridMain, fixedTTZPosInput);
+            }
+            else
             {
-                ttSafetyClearanceTextBlock, ttSafetyClearanceInput,
-                xStylusSizeTextBlock, xStylusSizeInput,
-                zStylusSizeTextBlock, zStylusSizeInput
-            };
-
-            bool isLathe = MainWindow.mainWindow.IsLathe;
-            parmVisibility.MillVisibility = isLathe ? Visibility.Collapsed : Visibility.Visible;
-            parmVisibility.LatheVisibility = isLathe ? Visibility.Visible : Visibility.Collapsed;
-            foreach (var element in isLathe ? millRows : latheRows)
-            {
-                element.Visibility = Visibility.Collapsed;
+                GeneralUtils.CollapseGridRow(GridMain, ttSafetyClearanceInput);
+                GeneralUtils.CollapseGridRow(GridMain, xStylusSizeInput);
+                GeneralUtils.CollapseGridRow(GridMain, zStylusSizeInput);
             }
         }
 
@@ -144,23 +120,17 @@ namespace Wizard.Pages.Views
 
             var binding = new System.Windows.Data.Binding("ParameterVisibility");
             binding.Source = parmVisibility;
-            var millBinding = new System.Windows.Data.Binding("MillParmVisibility");
-            millBinding.Source = parmVisibility;
-            var latheBinding = new System.Windows.Data.Binding("LatheParmVisibility");
-            latheBinding.Source = parmVisibility;
 
             toolTouchOffTypeParmValue.SetBinding(TextBlock.VisibilityProperty, binding);
             inputTypeParmValue.SetBinding(TextBlock.VisibilityProperty, binding);
             detectorHeightParmValue.SetBinding(TextBlock.VisibilityProperty, binding);
             ttInhibitParmValue.SetBinding(TextBlock.VisibilityProperty, binding);
-
-            useTTDeviceForZRefParmValue.SetBinding(TextBlock.VisibilityProperty, millBinding);
-            subtractTTDeviceHeightParmValue.SetBinding(TextBlock.VisibilityProperty, millBinding);
-            detectorLocationReturnPointParmValue.SetBinding(TextBlock.VisibilityProperty, millBinding);
-
-            ttSafetyClearanceParmValue.SetBinding(TextBlock.VisibilityProperty, latheBinding);
-            xStylusSizeParmValue.SetBinding(TextBlock.VisibilityProperty, latheBinding);
-            zStylusSizeParmValue.SetBinding(TextBlock.VisibilityProperty, latheBinding);
+            useTTDeviceForZRefParmValue.SetBinding(TextBlock.VisibilityProperty, binding);
+            subtractTTDeviceHeightParmValue.SetBinding(TextBlock.VisibilityProperty, binding);
+            detectorLocationReturnPointParmValue.SetBinding(TextBlock.VisibilityProperty, binding);
+            ttSafetyClearanceParmValue.SetBinding(TextBlock.VisibilityProperty, binding);
+            xStylusSizeParmValue.SetBinding(TextBlock.VisibilityProperty, binding);
+            zStylusSizeParmValue.SetBinding(TextBlock.VisibilityProperty, binding);
         }
     }
 }

@@ -1,6 +1,6 @@
 using System.Windows.Controls;
-using Wizard.Resources.Strings;
 using Wizard.Utility;
+using Wizard.Utility.Validation;
 
 namespace Wizard.Pages.Views
 {
@@ -18,9 +18,9 @@ namespace Wizard.Pages.Views
 
             Load(data);
             SetBindings();
-            Wizard.Utility.GeneralUtils.RemoveDragDropFromTextBoxes(this);
-            xPositionInput.LostFocus += Wizard.Utility.Validation.Number.IsTextBoxTextDouble;
-            yPositionInput.LostFocus += Wizard.Utility.Validation.Number.IsTextBoxTextDouble;
+            GeneralUtils.RemoveDragDropFromTextBoxes(this);
+            xPositionInput.LostFocus += Number.IsTextBoxTextDouble;
+            yPositionInput.LostFocus += Number.IsTextBoxTextDouble;
         }
 
         public void Load(Data data)
@@ -34,9 +34,8 @@ namespace Wizard.Pages.Views
 
         public bool Save()
         {
-            if (!double.TryParse(xPositionInput.Text, out double x) || !double.TryParse(yPositionInput.Text, out double y))
+            if (!Number.IsValidNumber(xPositionInput.Text, out double x) || !Number.IsValidNumber(yPositionInput.Text, out double y))
             {
-                MessageUtils.ShowErrorMessage(Messages.DoubleMessage);
                 return false;
             }
 

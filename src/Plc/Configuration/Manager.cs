@@ -76,7 +76,7 @@ namespace Wizard.Plc.Configuration
         /// <summary>
         /// Name of the drive the configuration file names.
         /// </summary>
-        public string SavedDriveName { get; private set; }
+        public string SavedDriveName { get; }
 
         /// <summary>
         /// Memory bit that the PLC sets when the probe or the tool touch-off device trips.
@@ -136,13 +136,12 @@ namespace Wizard.Plc.Configuration
             XDocument document = ToXml();
             document.Save(path);
             loaded = document.ToString();
-            SavedDriveName = DriveSelection != null ? DriveSelection.Name : SavedDriveName;
         }
 
         XDocument ToXml()
         {
             XElement root = new XElement("PlcConfiguration", new XAttribute("Version", version), new XAttribute("ProbeToolMemBit", ProbeToolMemBit));
-            string driveName = DriveSelection != null ? DriveSelection.Name : SavedDriveName;
+            string driveName = DriveSelection?.Name ?? SavedDriveName;
             if (driveName != null)
             {
                 root.Add(new XAttribute("Drive", driveName));
@@ -161,13 +160,12 @@ namespace Wizard.Plc.Configuration
 
         static string Line(Definition definition)
         {
-            return (definition.Function.ConfigLine ?? "").Replace("{0}", definition.IONumber.ToString());
+            return definition.Function.ConfigLine.Replace("{0}", definition.IONumber.ToString());
         }
 
         int DefaultProbeToolMemBit()
         {
-            Definition probeTool = definitions.All.Find(definition => definition.Function.Name == probeToolFunction);
-            return probeTool == null ? 0 : probeTool.Function.MemBit;
+            return definitions.All.Find(definition => definition.Function.Name == probeToolFunction)?.Function.MemBit ?? 0;
         }
     }
 }

@@ -43,7 +43,6 @@ namespace Wizard.Plc.Controls
             LabelTitle.Content = title;
             LabelTitle.Visibility = string.IsNullOrEmpty(title) ? Visibility.Collapsed : Visibility.Visible;
             GridSlots.Columns = (count + 7) / 8;
-            GridSlots.Rows = Math.Min(count, 8);
 
             for (int i = 0; i < count; i++)
             {
@@ -165,10 +164,6 @@ namespace Wizard.Plc.Controls
 
         void ShowSlot(int number)
         {
-            if (!slotNames.ContainsKey(number))
-            {
-                return;
-            }
             Definition definition = slots[number];
             slotNames[number].Text = definition == null ? "" : definition.ToString();
             slotNames[number].ToolTip = definition == null || string.IsNullOrEmpty(definition.Function.Tooltip) ? null : definition.Function.Tooltip;

@@ -32,14 +32,13 @@ namespace Wizard.Dialogs.Developer.Models
         public FunctionEditor()
         {
             definitions = new Definitions(Plc.Manager.DefinitionsFile);
-            FunctionTypes = types.Keys.ToDictionary(key => key, key => new ObservableCollection<Definition>());
             RefreshFunctionTypes();
         }
 
         /// <summary>
         /// The definitions grouped by the type of their functions.
         /// </summary>
-        public Dictionary<string, ObservableCollection<Definition>> FunctionTypes { get; }
+        public Dictionary<string, ObservableCollection<Definition>> FunctionTypes { get; } = new Dictionary<string, ObservableCollection<Definition>>();
 
         /// <summary>
         /// The definition selected in the list.
@@ -71,9 +70,7 @@ namespace Wizard.Dialogs.Developer.Models
             new EditFunction(function, true).ShowDialog();
             if (!string.IsNullOrEmpty(function.Name))
             {
-                Definition definition = new Definition(function);
-                definitions.All.Add(definition);
-                SelectedDefinition = definition;
+                definitions.All.Add(new Definition(function));
                 Keep();
             }
         }
@@ -95,7 +92,7 @@ namespace Wizard.Dialogs.Developer.Models
         void Keep()
         {
             definitions.Version++;
-            definitions.Save(Plc.Manager.DefinitionsFile);
+            definitions.ToXml().Save(Plc.Manager.DefinitionsFile);
             RefreshFunctionTypes();
         }
 
@@ -103,9 +100,7 @@ namespace Wizard.Dialogs.Developer.Models
         {
             foreach (KeyValuePair<string, Type> type in types)
             {
-                List<Definition> ofType = definitions.All.Where(definition => definition.Function.GetType() == type.Value).ToList();
-                ofType.Sort();
-                FunctionTypes[type.Key] = new ObservableCollection<Definition>(ofType);
+                FunctionTypes[type.Key] = new ObservableCollection<Definition>(definitions.All.Where(definition => definition.Function.GetType() == type.Value).OrderBy(definition => definition));
             }
         }
     }
