@@ -55,6 +55,7 @@ namespace Wizard.Homing
                         if (data.Axes[i].Label == axisCommands[j].label)
                         {
                             data.Axes[i].HomePriority = j + 1;
+                            data.Axes[i].HomingDirection = axisCommands[j].direction;
                         }
                     }
                 }
@@ -175,7 +176,7 @@ namespace Wizard.Homing
                         if (limitSwitchMatch.IsMatch(s))
                         {
                             char label = Convert.ToChar((s.Split('/')[1]).Split(' ')[0].Trim());
-                            Direction direction = s.Contains("M91") ? Direction.Minus : Direction.Plus;
+                            Direction direction = file.Contains($"M91/{label} L1") ? Direction.Minus : Direction.Plus;
                             axisHomes.Add(new AxisHomingInfo { label = label, direction = direction });
                         }
                     }
