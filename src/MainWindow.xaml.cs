@@ -126,6 +126,7 @@ namespace Wizard
             }
 
             NavigatorMain.LoadDataForPageFactory(data);
+            FrameMain.Navigate(new Welcome());
             NavigatorBoardRevisionSetup();
             NavigatorAcornSixSetup();
             NavigatorPlasmaSetup();
