@@ -3423,8 +3423,8 @@ N1000");
                         Password = 0;
                         return false;
                     }
-                    string[] passwordParts = cnc12ReturnedPassword.ToString().Split('.');
-                    if (passwordParts.Length > 1 && passwordParts[0] == passwordParts[1])
+                    int passwordPart = (int)cnc12ReturnedPassword;
+                    if (passwordPart != 0 && cnc12ReturnedPassword == Convert.ToDouble(passwordPart + "." + passwordPart))
                     {
                         Password = (int)cnc12ReturnedPassword;
                     }

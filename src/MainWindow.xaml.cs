@@ -732,7 +732,7 @@ namespace Wizard
             }
             catch (NullReferenceException ex)
             {
-                MessageUtils.ShowErrorMessage(Messages.SaveFailed);
+                SavingFailed = true;
                 WizardException wizardException = new WizardException(Messages.FailedtoSave, ex);
             }
 
@@ -758,7 +758,7 @@ namespace Wizard
                 new WizardException(Messages.FailedtoSave, e.Error);
                 mainWindow.SavingFailed = true;
             }
-            else if (plc.Configuration != null)
+            else if (plc.Configuration != null && !mainWindow.SavingFailed)
             {
                 if ((plc.Configuration.HasChanged()) || (wizardSettings.ForcePlcWrite))
                 {

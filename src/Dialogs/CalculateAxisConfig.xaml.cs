@@ -133,7 +133,9 @@ namespace Wizard.Dialogs
                 leadscrewthreadsBox.IsEnabled = false;
                 linearorrotary = false;
             }
-            else if (axis_number == 4 && data.Axis4.LinearOrRotary == AxisMotionType.Linear)
+            else if ((axis_number == 4 && data.Axis4.LinearOrRotary == AxisMotionType.Linear) ||
+                     (axis_number == 5 && data.Axis5.LinearOrRotary == AxisMotionType.Linear) ||
+                     (axis_number == 6 && data.Axis6.LinearOrRotary == AxisMotionType.Linear))
             {
                 leadscrewthreadsText.Visibility = Visibility.Visible;
                 leadscrewthreadstartText.Visibility = Visibility.Visible;
@@ -143,7 +145,9 @@ namespace Wizard.Dialogs
                 leadscrewthreadsBox.IsEnabled = true;
                 linearorrotary = true;
             }
-            else if (axis_number == 4 && data.Axis4.LinearOrRotary == AxisMotionType.Rotary)
+            else if ((axis_number == 4 && data.Axis4.LinearOrRotary == AxisMotionType.Rotary) ||
+                     (axis_number == 5 && data.Axis5.LinearOrRotary == AxisMotionType.Rotary) ||
+                     (axis_number == 6 && data.Axis6.LinearOrRotary == AxisMotionType.Rotary))
             {
                 leadscrewthreadsText.Visibility = Visibility.Hidden;
                 leadscrewthreadstartText.Visibility = Visibility.Hidden;

@@ -581,7 +581,7 @@ namespace Wizard.Pages.Views
             if (!GeneralUtils.HasProLicense())
             {
                 CheckBox cb = sender as CheckBox;
-                if (cb.IsChecked == true)
+                if (cb == null || cb.IsChecked == true)
                 {
                     MessageUtils.ShowErrorMessage(Messages.ATCProLicense);
                 }

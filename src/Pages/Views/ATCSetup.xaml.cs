@@ -94,6 +94,10 @@ namespace Wizard.Pages.Views
 			}
 			if(atcTypeCombobox.SelectedIndex != 0) //if we are enabling ATC
 			{
+				if(e.RemovedItems.Contains(atcTypeCombobox.Items[0])) //turned on from None: needs a Pro license
+				{
+					enableCheckbox_Click(sender, e);
+				}
 				numberofbinsInput.Text = "2";
 				atcDataGrid.Visibility = Visibility.Visible;
 				if ((bool) FeatureSettings.Instance.AutoToolChange == false && (bool) FeatureSettings.Instance.ATCActiveAssignment==false)

@@ -68,6 +68,10 @@ namespace Wizard.Pages.Views
 
             RefreshDefinitionListboxes();
             LoadConfiguration(data.Plc.Configuration);
+            foreach (IODefinitionContainer ioContainer in ioDefinitionContainers)
+            {
+                ioContainer.DefinitionsChanged += (sender, definition) => OfferSetupPage(definition);
+            }
 
             if (data.System.NumEther1616 < 3)
             {
@@ -86,6 +90,21 @@ namespace Wizard.Pages.Views
             ListViewMachine.ItemsSource = inputs.FindAll(x => !x.Function.IsCustom && (x.Function.Machine.Contains(machine) || x.Function.Machine.Contains(MachineType.All)));
             ListViewATC.ItemsSource = inputs.FindAll(x => !x.Function.IsCustom && x.Function.IsATC);
             ListViewCustom.ItemsSource = inputs.FindAll(x => x.Function.IsCustom);
+        }
+
+        /// <summary>
+        /// Offers the Probe Setup or Tool Touch Off page when the probe or the tool touch-off input is assigned.
+        /// </summary>
+        private void OfferSetupPage(Definition definition)
+        {
+            if (definition?.Function.Name == "ProbeTripped")
+            {
+                MainWindow.mainWindow.GoToProbeSetupPage();
+            }
+            else if (definition?.Function.Name == "ToolTouchOffTriggered")
+            {
+                MainWindow.mainWindow.GoToToolTouchOffPage();
+            }
         }
 
         /// <summary>

@@ -53,9 +53,9 @@ namespace Wizard.Plc.Controls
         }
 
         /// <summary>
-        /// Raised when the user assigns or unassigns a definition.
+        /// Raised when the user assigns a definition (handed on) or unassigns one (null).
         /// </summary>
-        public event EventHandler DefinitionsChanged;
+        public event EventHandler<Definition> DefinitionsChanged;
 
         /// <summary>
         /// Shows the definitions whose numbers belong to this container.
@@ -159,7 +159,7 @@ namespace Wizard.Plc.Controls
             }
             slots[number] = definition;
             ShowSlot(number);
-            DefinitionsChanged?.Invoke(this, EventArgs.Empty);
+            DefinitionsChanged?.Invoke(this, definition);
         }
 
         void ShowSlot(int number)
