@@ -878,6 +878,7 @@ namespace Wizard
 
         private void PrintFunction()
         {
+            if (!NavigatorMain.SaveCurrentPage()) return;
             PrintDialog printDialog = new PrintDialog();
             bool? result = printDialog.ShowDialog();
             if (result.Value)

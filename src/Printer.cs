@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Documents;
+using Wizard.Utility;
 
 namespace Wizard
 {
@@ -29,6 +31,7 @@ namespace Wizard
         /// <returns>The document to print.</returns>
         public IDocumentPaginatorSource GetFlowDocument()
         {
+            Plc.Configuration.Manager configuration = data.Plc.Configuration;
             FlowDocument document = new FlowDocument();
             document.PagePadding = new Thickness(48);
             document.ColumnWidth = 10000;
@@ -39,22 +42,38 @@ namespace Wizard
             {
                 if (typeof(IPageData).IsAssignableFrom(page.PropertyType))
                 {
-                    document.Blocks.Add(CreateSection(SplitWords(page.Name), page.GetValue(data)));
+                    object values = page.GetValue(data);
+                    document.Blocks.Add(CreateSection(SplitWords(page.Name), values switch
+                    {
+                        Data.InputDefinitionsData _ when configuration != null => configuration.Inputs.OrderBy(input => input.IONumber)
+                            .Select(input => Row("Input " + input.IONumber, input + ", " + SplitWords(input.State.ToString()))),
+                        Data.OutputDefinitionsData _ when configuration != null => configuration.Outputs.OrderBy(output => output.IONumber)
+                            .Select(output => Row("Output " + output.IONumber, output)),
+                        Data.DriveTypeData driveType => new[] { Row("Loaded Drive", driveType.LoadedDrive) },
+                        _ => PlainRows(values),
+                    }));
+                }
+
+                if (page.Name == nameof(Data.AxisConfig))
+                {
+                    document.Blocks.Add(CreateSection("Advanced Axis Configuration",
+                        new[] { Row("Step Frequency (kHz)", Axis.StepFrequency), Row("Drive Fault Delay (s)", Axis.DriveFaultDelay) }
+                            .Concat(data.Axes.Select(axis => Row("Invert Axis " + axis.AxisNumber, GeneralUtils.IsBitSet(Axis.AxisInversion, axis.AxisNumber - 1))))));
                 }
             }
 
             foreach (Axis axis in data.Axes)
             {
-                document.Blocks.Add(CreateSection("Axis " + axis.AxisNumber, axis));
+                document.Blocks.Add(CreateSection("Axis " + axis.AxisNumber, PlainRows(axis)));
             }
 
             return document;
         }
 
         /// <summary>
-        /// Creates a section with a title and a table of the plain values of the given object.
+        /// Creates a section with a title and a table of the given rows.
         /// </summary>
-        private static Section CreateSection(string title, object values)
+        private static Section CreateSection(string title, IEnumerable<TableRow> content)
         {
             Section section = new Section();
             section.Blocks.Add(new Paragraph(new Bold(new Run(title))) { FontSize = 16, Margin = new Thickness(0, 12, 0, 4) });
@@ -64,7 +83,20 @@ namespace Wizard
             table.Columns.Add(new TableColumn());
             TableRowGroup rows = new TableRowGroup();
             table.RowGroups.Add(rows);
+            foreach (TableRow row in content)
+            {
+                rows.Rows.Add(row);
+            }
 
+            section.Blocks.Add(table);
+            return section;
+        }
+
+        /// <summary>
+        /// The rows of the plain public values of the given object.
+        /// </summary>
+        private static IEnumerable<TableRow> PlainRows(object values)
+        {
             foreach (MemberInfo member in values.GetType().GetMembers(BindingFlags.Public | BindingFlags.Instance))
             {
                 PropertyInfo property = member as PropertyInfo;
@@ -82,16 +114,21 @@ namespace Wizard
                 }
 
                 object value = property != null ? property.GetValue(values) : field.GetValue(values);
-                string text = value is Array array ? string.Join(", ", array.Cast<object>()) : Convert.ToString(value);
-
-                TableRow row = new TableRow();
-                row.Cells.Add(new TableCell(new Paragraph(new Run(SplitWords(member.Name))) { Margin = new Thickness(0) }));
-                row.Cells.Add(new TableCell(new Paragraph(new Run(text)) { Margin = new Thickness(0) }));
-                rows.Rows.Add(row);
+                yield return Row(SplitWords(member.Name), value);
             }
+        }
 
-            section.Blocks.Add(table);
-            return section;
+        /// <summary>
+        /// Creates a table row of a name and its value; an array's items are listed.
+        /// </summary>
+        private static TableRow Row(string name, object value)
+        {
+            string text = value is Array array ? string.Join(", ", array.Cast<object>()) : Convert.ToString(value);
+
+            TableRow row = new TableRow();
+            row.Cells.Add(new TableCell(new Paragraph(new Run(name)) { Margin = new Thickness(0) }));
+            row.Cells.Add(new TableCell(new Paragraph(new Run(text)) { Margin = new Thickness(0) }));
+            return row;
         }
 
         /// <summary>
