@@ -932,7 +932,7 @@ namespace Wizard
                     string title = "";
                     if (RackMountBins[i].ClearingAxis == 1)
                     {
-                        title = String.Format($@"IF #A == 1 THEN GOTO 100 ;X Position of Tool
+                        title = FormattableString.Invariant($@"IF #A == 1 THEN GOTO 100 ;X Position of Tool
 IF #A == 2 THEN GOTO 200 ;Y Position of Tool
 IF #A == 3 THEN GOTO 300 ;XY Position of Tool
 IF #A == 4 THEN GOTO 400 ;Z Position of Tool
@@ -977,7 +977,7 @@ N1000");
                     }
                     else if (RackMountBins[i].ClearingAxis == 2)
                     {
-                        title = String.Format($@"IF #A == 1 THEN GOTO 100 ;X Position of Tool
+                        title = FormattableString.Invariant($@"IF #A == 1 THEN GOTO 100 ;X Position of Tool
 IF #A == 2 THEN GOTO 200 ;Y Position of Tool
 IF #A == 3 THEN GOTO 300 ;XY Position of Tool
 IF #A == 4 THEN GOTO 400 ;Z Position of Tool
@@ -1021,7 +1021,7 @@ N1000");
                     }
                     else
                     {
-                        title = String.Format($@"IF #A == 1 THEN GOTO 100 ;X Position of Tool
+                        title = FormattableString.Invariant($@"IF #A == 1 THEN GOTO 100 ;X Position of Tool
 IF #A == 2 THEN GOTO 200 ;Y Position of Tool
 IF #A == 3 THEN GOTO 300 ;XY Position of Tool
 IF #A == 4 THEN GOTO 400 ;Z Position of Tool
@@ -1051,11 +1051,11 @@ G53 X{RackMountBins[i].XPosition}Y{RackMountBins[i].YPosition}
 GOTO 1000
 
 N600 ;Position of Tool (Based on Clearance Axis)
-G53 X{RackMountBins[i].XPosition} L{ATCSetup.Speed}
+G53 Z{RackMountBins[i].ZHeight} L{ATCSetup.Speed}
 GOTO 1000
 
 N700 ;Cleared Position of Tool (Based on Clearance Axis)
-G53 X{RackMountBins[i].XPosition} L{ATCSetup.Speed}
+G53 Z{RackMountBins[i].ZHeight + RackMountBins[i].DistancetoClear} L{ATCSetup.Speed}
 GOTO 1000
 
 N800 ;Z Height with L (For Hole Type Rack)
@@ -1099,7 +1099,7 @@ N1000");
                 string title = "";
                 if (this.FixedCarousel.ClearingAxis == 1)
                 {
-                    title = String.Format($@"IF #A == 1 THEN GOTO 100 ;X Position of Tool
+                    title = FormattableString.Invariant($@"IF #A == 1 THEN GOTO 100 ;X Position of Tool
 IF #A == 2 THEN GOTO 200 ;Y Position of Tool
 IF #A == 3 THEN GOTO 300 ;XY Position of Tool
 IF #A == 4 THEN GOTO 400 ;Z Position of Tool
@@ -1143,7 +1143,7 @@ N1000");
                 }
                 else if (this.FixedCarousel.ClearingAxis == 2)
                 {
-                    title = String.Format($@"IF #A == 1 THEN GOTO 100 ;X Position of Tool
+                    title = FormattableString.Invariant($@"IF #A == 1 THEN GOTO 100 ;X Position of Tool
 IF #A == 2 THEN GOTO 200 ;Y Position of Tool
 IF #A == 3 THEN GOTO 300 ;XY Position of Tool
 IF #A == 4 THEN GOTO 400 ;Z Position of Tool
@@ -1187,7 +1187,7 @@ N1000");
                 }
                 else
                 {
-                    title = String.Format($@"IF #A == 1 THEN GOTO 100 ;X Position of Tool
+                    title = FormattableString.Invariant($@"IF #A == 1 THEN GOTO 100 ;X Position of Tool
 IF #A == 2 THEN GOTO 200 ;Y Position of Tool
 IF #A == 3 THEN GOTO 300 ;XY Position of Tool
 IF #A == 4 THEN GOTO 400 ;Z Position of Tool

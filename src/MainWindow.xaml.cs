@@ -387,7 +387,7 @@ namespace Wizard
             {
                 if (state)
                 {
-                    File.Create(Files.ClientLock);
+                    File.Create(Files.ClientLock).Dispose();
                 }
                 else
                 {

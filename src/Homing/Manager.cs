@@ -196,6 +196,7 @@ namespace Wizard.Homing
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
             }
 
@@ -207,7 +208,7 @@ namespace Wizard.Homing
                 }
                 catch (Exception)
                 {
-                    return;
+                    throw;
                 }
             }
         }

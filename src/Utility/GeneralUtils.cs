@@ -26,6 +26,9 @@ namespace Wizard.Utility
         [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "ShowWindow")]
         static extern bool ShowWindow(IntPtr hWnd, int nCmdShow);
 
+        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "IsIconic")]
+        static extern bool IsIconic(IntPtr hWnd);
+
         #endregion
 
         #region General Utilites
@@ -112,7 +115,7 @@ namespace Wizard.Utility
             if (foundProcess != null)
             {
 
-                if (foundProcess.MainWindowHandle == IntPtr.Zero) ShowWindow(foundProcess.MainWindowHandle, 9);
+                if (IsIconic(foundProcess.MainWindowHandle)) ShowWindow(foundProcess.MainWindowHandle, 9);
                 SetForegroundWindow(foundProcess.MainWindowHandle);
             }
         }

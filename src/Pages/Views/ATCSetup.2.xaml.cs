@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -143,6 +144,15 @@ namespace Wizard.Pages.Views
 
         public bool Save()
         {
+            //Every box must hold a number before any value is kept
+            var integerBoxes = new[] { numberofbinsInput, CarouselClearingAxisTextBox }.Concat(bitGrid.Children.OfType<TextBox>()).Concat(binGrid.Children.OfType<TextBox>().Where(x => x.Uid == "clearingaxis"));
+            var doubleBoxes = new[] { CarouselXValueInput, CarouselYValueInput, CarouselZValueInput, timeperpostitionInput, waittimeInput, timetoreverseInput, reversetimeInput, timetofaultInput, speedInput, zHeightFlyoverInput, CarouselDistToClearTextBox }.Concat(binGrid.Children.OfType<TextBox>());
+            if (integerBoxes.Any(x => !int.TryParse(x.Text, out _)) || doubleBoxes.Any(x => !double.TryParse(x.Text, out _)))
+            {
+                MessageUtils.ShowErrorMessage(Messages.InvalidValue);
+                return false;
+            }
+
             data.ATCSetup.HoldingConfig = holdingconfigCheckbox.IsChecked.Value;
             if (FixedTTOffsetRadio.IsChecked.Value)
             {

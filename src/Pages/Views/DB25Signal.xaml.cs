@@ -64,7 +64,7 @@ namespace Wizard.Pages.Views
             pinMapEnableComboBox.IsChecked = (data.DB25Signal.AcornDB25Table.mapEnable == 1);
             previousSignalColumnWidth = GridPinMapping.ColumnDefinitions[Grid.GetColumn(signalNameLabel)].Width;
             previousPinColumnWidth = GridPinMapping.ColumnDefinitions[Grid.GetColumn(db25PinConfigLabel)].Width;
-            DetermineHeaderType(data.DB25Signal.HeaderSelection);
+            DetermineHeaderType((Header)headerSelectionComboBox.SelectedIndex);
         }
 
         public bool Save()

@@ -16,7 +16,7 @@ namespace Wizard.Utility.Validation
             var values = new List<string>(Directory.GetFiles(directory));
             foreach (var value in values)
             {
-                if (value.Contains(PageText.MillProgramName) || value.Contains(PageText.LatheProgramName)) return true;
+                if (Path.GetFileName(value).Contains(PageText.MillProgramName) || Path.GetFileName(value).Contains(PageText.LatheProgramName)) return true;
             }
             return false;
         }

@@ -58,7 +58,7 @@ namespace Wizard.Utility.Validation
                     return false;
                 }
             }
-            else MessageUtils.ShowWarningMessage(Messages.InvalidValue);
+            else if (showErrorMessage) MessageUtils.ShowWarningMessage(Messages.InvalidValue);
             return false;
         }
 
@@ -75,7 +75,7 @@ namespace Wizard.Utility.Validation
                     return false;
                 }
             }
-            else MessageUtils.ShowWarningMessage(Messages.InvalidValue);
+            else if (showErrorMessage) MessageUtils.ShowWarningMessage(Messages.InvalidValue);
             return false;
         }
     }

@@ -106,12 +106,17 @@ namespace Wizard.Utility.Validation
 
         internal static void ValidateTextBoxInputAsDouble(object sender, TextCompositionEventArgs e)
         {
+            if (e.Text.Length != 1)
+            {
+                e.Handled = true;
+                return;
+            }
             var userInput = Convert.ToChar(e.Text);
             if (!char.IsControl(userInput) && !char.IsDigit(userInput) && userInput != '.' && userInput != '-') e.Handled = true;
             if (userInput == '.' && (sender as System.Windows.Controls.TextBox).Text.IndexOf('.') > -1) e.Handled = true;
             var checkSelectedText = (sender as System.Windows.Controls.TextBox).SelectedText.Where(x => x == '-').Count() > 0 ? false : true;
             var checkTextHasDash = (sender as System.Windows.Controls.TextBox).Text.IndexOf('-') > -1;
-            if (userInput == '-' && (sender as System.Windows.Controls.TextBox).Text.Length > 0 && (sender as System.Windows.Controls.TextBox).SelectedText.Length >= 0 && checkTextHasDash && checkSelectedText)
+            if (userInput == '-' && (sender as System.Windows.Controls.TextBox).Text.Length > 0 && (sender as System.Windows.Controls.TextBox).SelectedText.Length >= 0 && (checkTextHasDash || (sender as System.Windows.Controls.TextBox).SelectionStart > 0) && checkSelectedText)
                 e.Handled = true;
         }
         #endregion

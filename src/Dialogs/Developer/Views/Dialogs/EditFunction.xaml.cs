@@ -90,6 +90,12 @@ namespace Wizard.Dialogs.Developer.Views.Dialogs
 
         private void ButtonSave_Click(object sender, RoutedEventArgs e)
         {
+            if (!int.TryParse(this.TextBoxMembit.Text, out int memBit) || !int.TryParse(this.TextBoxOrder.Text, out int order))
+            {
+                MessageUtils.ShowErrorMessage(Messages.InvalidValue);
+                return;
+            }
+
             this.originalFunction.ConfigLine = this.TextBoxConfigLine.Text;
             this.originalFunction.IsRequired = (bool)this.CheckBoxRequired.IsChecked;
             this.originalFunction.Safety = (bool)this.CheckBoxSaftey.IsChecked;
@@ -112,9 +118,9 @@ namespace Wizard.Dialogs.Developer.Views.Dialogs
             if ((bool)this.RadioButtonAll.IsChecked)
                 this.originalFunction.Machine.Add(MachineType.All);
 
-            this.originalFunction.MemBit = Convert.ToInt32(this.TextBoxMembit.Text);
+            this.originalFunction.MemBit = memBit;
             this.originalFunction.Name = this.TextBoxName.Text;
-            this.originalFunction.Order = Convert.ToInt32(this.TextBoxOrder.Text);
+            this.originalFunction.Order = order;
             this.originalFunction.Tooltip = this.TextBoxTooltip.Text;
 
             this.originalFunction.RestrictedTo.Clear();
@@ -130,7 +136,7 @@ namespace Wizard.Dialogs.Developer.Views.Dialogs
         {
             if (this.TextBoxRestrictedTo.Text != null && this.TextBoxRestrictedTo.Text != "")
             {
-                int value = Convert.ToInt32(this.TextBoxRestrictedTo.Text);
+                int.TryParse(this.TextBoxRestrictedTo.Text, out int value); // a number too large to read stays 0, which the range check refuses
 
                 if( value < 1 || value > 80)
                 {                    

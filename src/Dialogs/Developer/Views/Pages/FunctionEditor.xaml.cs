@@ -50,6 +50,8 @@ namespace Wizard.Dialogs.Developer.Views.Pages
 
         private void ButtonNew_Click(object sender, RoutedEventArgs e)
         {
+            if (this.ComboBoxOutputDefinitions.SelectedItem == null)
+                return;
             PlcFunction plcFunction = this.PlcFunctionTypeFactory((string)this.ComboBoxOutputDefinitions.SelectedItem);
             this.context.AddNewDefinition(plcFunction);
             this.RefreshDefinitionCollection();
