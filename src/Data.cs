@@ -517,9 +517,9 @@ namespace Wizard
             foreach (var input in inputs)
             {
                 int offsetFor16Inputs = ((input.IONumber - 1) / 16);
-                CNC12Parameters parameterInversionValue = (CNC12Parameters)((int)CNC12Parameters.INPUT_INVERSION_START_PARM + (int)(offsetFor16Inputs));
+                CNC12Parameters parameterInversionValue = CNC12Parameters.INPUT_INVERSION_START_PARM + offsetFor16Inputs;
 
-                int shiftAmount = (int)((input.IONumber - 1) % 16);
+                int shiftAmount = (input.IONumber - 1) % 16;
 
                 var rawInputInversionBitMapped = global::System.Convert.ToInt32(GeneralUtils.GetParameterValue(parameterInversionValue));
 
@@ -1243,8 +1243,8 @@ N1000");
             ClearInputInversions();
             foreach (var input in plcTable.Inputs)
             {
-                var inputInversion = (int)(input.State == InputType.normallyOpen ? CncSkinning.Skinning.Plc.InversionState.false_state : CncSkinning.Skinning.Plc.InversionState.true_state);
-                MainWindow.skin.plc.SetInputIversionState(input.IONumber, (CncSkinning.Skinning.Plc.InversionState)inputInversion);
+                var inputInversion = input.State == InputType.normallyOpen ? CncSkinning.Skinning.Plc.InversionState.false_state : CncSkinning.Skinning.Plc.InversionState.true_state;
+                MainWindow.skin.plc.SetInputIversionState(input.IONumber, inputInversion);
             }
         }
 
@@ -2547,10 +2547,10 @@ N1000");
                     IsG98Default = Convert.ToBoolean(GeneralUtils.GetParameterValue(CNC12LatheParameters.G98_OR_G99_DEFAULT_PARM));
                     Orientation = GeneralUtils.GetParameterValue(CNC12Parameters.X_ORIENTATION_PARM);
                     LatheToolOrientation = Convert.ToInt32(GeneralUtils.IsBitSet((int)Orientation, 0));
-                    ReverseDirection = Convert.ToBoolean(GeneralUtils.IsBitSet((int)Orientation, 1));
+                    ReverseDirection = GeneralUtils.IsBitSet((int)Orientation, 1);
                     LatheMachineOrientation = Convert.ToInt32(GeneralUtils.IsBitSet((int)Orientation, 3));
                 }
-                if (Convert.ToDouble(GeneralUtils.GetParameterValue(CNC12Parameters.RIGID_TAPPING_PARM)) == 0)
+                if (GeneralUtils.GetParameterValue(CNC12Parameters.RIGID_TAPPING_PARM) == 0)
                 {
                     RigidTappingIsEnabled = false;
                 }
@@ -3486,7 +3486,7 @@ N1000");
 
                 allowCycleStartInRunMenuValue = GeneralUtils.GetParameterValue(CNC12Parameters.RUN_MENU_PARAMETERS_CYCLE_START_ENABLED);
                 displayKeyboardJogging = GeneralUtils.GetParameterValue(CNC12Parameters.DISABLE_KEYBOARD_JOGGING_LEGEND_PARM) == 0 ? 1 : 0;
-                SetEnterKey = Convert.ToBoolean(GeneralUtils.GetParameterValue(CNC12Parameters.ENTER_AS_CYCLE_START) == 1);
+                SetEnterKey = GeneralUtils.GetParameterValue(CNC12Parameters.ENTER_AS_CYCLE_START) == 1;
                 PLC_Output_Features = GeneralUtils.GetParameterValue(CNC12Parameters.PLC_OUTPUT_FEATURE_PARM);
                 ArcDiameter = GeneralUtils.GetParameterValue(CNC12Parameters.ACORN_THC_ARC_DIAMETER_PARM);
                 Worklight = GeneralUtils.IsBitSet((int)PLC_Output_Features, 0);
