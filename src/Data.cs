@@ -1708,7 +1708,7 @@ N1000");
                 GeneralUtils.SetParameterValue(CNC12Parameters.AUX_9_KEY_FUNC_PARM, Aux9);
 
                 var Aux10Value = MainWindow.data.PairedAxes.Is4thAxisPairingEnabled ? 7511 : Aux10;
-                MainWindow.skin.parameter.SetMachineParameter(197, Aux10Value);
+                MainWindow.skin.parameter.SetMachineParameter((int)CNC12Parameters.AUX_10_KEY_FUNC_PARM, Aux10Value);
 
                 GeneralUtils.SetParameterValue(CNC12Parameters.AUX_11_KEY_FUNC_PARM, Aux11);
                 GeneralUtils.SetParameterValue(CNC12Parameters.AUX_12_KEY_FUNC_PARM, Aux12);
@@ -1976,7 +1976,7 @@ N1000");
             /// </summary>
             public void Save()
             {
-                if (MPG1EncoderPort && (int)MainWindow.data.WirelessMpg.UsbMpgType == 0 && !MainWindow.data.SpindleSetup.IsSpindleEncoderEnabled)
+                if (MPG1EncoderPort && MainWindow.data.WirelessMpg.UsbMpgType == UsbMpgType.None && !MainWindow.data.SpindleSetup.IsSpindleEncoderEnabled)
                 {
                     GeneralUtils.SetParameterValue(CNC12Parameters.MPG_1_ENCODER_INPUT, 1);
                     GeneralUtils.SetParameterValue(CNC12Parameters.MPG_1_MPG_DETENTS, MPG1DetentsPerRev);
@@ -3392,7 +3392,7 @@ N1000");
                 }
                 set
                 {
-                    runtimeGraphicsValue = GeneralUtils.ModifyBitOfParameter(value, 150, 0);
+                    runtimeGraphicsValue = GeneralUtils.ModifyBitOfParameter(value, (int)CNC12Parameters.RUN_TIME_GRAPHICS_PARM, 0);
                 }
             }
             /// <summary>
