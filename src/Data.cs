@@ -1256,11 +1256,11 @@ N1000");
             int axis;
             bool on;
             int ioNum;
-            int inputType = 0;
-            int output = 0;
-            int overtemp = 0;
-            int estop = 0;
-            int evocontrolhome = 0;
+            int acornLimits = 0;
+            int ether1616Limits1 = 0;
+            int ether1616Limits2 = 0;
+            int ether1616Limits3 = 0;
+            int ether1616Limits4 = 0;
 
             foreach (var a in Axes)
             {
@@ -1274,7 +1274,7 @@ N1000");
                     {
                         on = HomeLimitTable[axis, dir] != 0;
                         ioNum = HomeLimitTable[axis, dir];
-                        inputType = GeneralUtils.ModifyBit(inputType, ioNum, on);
+                        acornLimits = GeneralUtils.ModifyBit(acornLimits, ioNum, on);
                     }
 
                     //Comes from 16 in and all bits mapped to Evo Ether1616_1
@@ -1282,44 +1282,44 @@ N1000");
                     {
                         on = HomeLimitTable[axis, dir] != 0;
                         ioNum = ioNum - 33 + 1;
-                        output = GeneralUtils.ModifyBit(output, ioNum, on);
+                        ether1616Limits1 = GeneralUtils.ModifyBit(ether1616Limits1, ioNum, on);
                     }
                     //Comes from 16 in and all bits mapped to Evo Ether1616_2
                     else if (ioNum >= 49 && ioNum <= 64)
                     {
                         on = HomeLimitTable[axis, dir] != 0;
                         ioNum = ioNum - 49 + 1;
-                        overtemp = GeneralUtils.ModifyBit(overtemp, ioNum, on);
+                        ether1616Limits2 = GeneralUtils.ModifyBit(ether1616Limits2, ioNum, on);
                     }
                     //Comes from 16 in and all bits mapped to Evo Ether1616_3
                     else if (ioNum >= 65 && ioNum <= 80)
                     {
                         on = HomeLimitTable[axis, dir] != 0;
                         ioNum = ioNum - 65 + 1;
-                        estop = GeneralUtils.ModifyBit(estop, ioNum, on);
+                        ether1616Limits3 = GeneralUtils.ModifyBit(ether1616Limits3, ioNum, on);
                     }
                     //Comes from 16 in and all bits mapped to Evo Ether1616_4
                     else if (ioNum >= 81 && ioNum <= 96)
                     {
                         on = HomeLimitTable[axis, dir] != 0;
                         ioNum = ioNum - 81 + 1;
-                        evocontrolhome = GeneralUtils.ModifyBit(evocontrolhome, ioNum, on);
+                        ether1616Limits4 = GeneralUtils.ModifyBit(ether1616Limits4, ioNum, on);
                     }
                 }
             }
 
             //get rid of the last bit of the first 5 parameters;
-            inputType >>= 1;
-            output >>= 1;
-            overtemp >>= 1;
-            estop >>= 1;
-            evocontrolhome >>= 1;
+            acornLimits >>= 1;
+            ether1616Limits1 >>= 1;
+            ether1616Limits2 >>= 1;
+            ether1616Limits3 >>= 1;
+            ether1616Limits4 >>= 1;
 
-            GeneralUtils.SetParameterValue(CNC12Parameters.ACORN_LIMITS, Convert.ToUInt32(inputType));
-            GeneralUtils.SetParameterValue(CNC12Parameters.ETHER1616_LIMITS_1, Convert.ToUInt32(output));
-            GeneralUtils.SetParameterValue(CNC12Parameters.ETHER1616_LIMITS_2, Convert.ToUInt32(overtemp));
-            GeneralUtils.SetParameterValue(CNC12Parameters.ETHER1616_LIMITS_3, Convert.ToUInt32(estop));
-            GeneralUtils.SetParameterValue(CNC12Parameters.ETHER1616_LIMITS_4, Convert.ToUInt32(evocontrolhome));
+            GeneralUtils.SetParameterValue(CNC12Parameters.ACORN_LIMITS, Convert.ToUInt32(acornLimits));
+            GeneralUtils.SetParameterValue(CNC12Parameters.ETHER1616_LIMITS_1, Convert.ToUInt32(ether1616Limits1));
+            GeneralUtils.SetParameterValue(CNC12Parameters.ETHER1616_LIMITS_2, Convert.ToUInt32(ether1616Limits2));
+            GeneralUtils.SetParameterValue(CNC12Parameters.ETHER1616_LIMITS_3, Convert.ToUInt32(ether1616Limits3));
+            GeneralUtils.SetParameterValue(CNC12Parameters.ETHER1616_LIMITS_4, Convert.ToUInt32(ether1616Limits4));
         }
 
         void UpdateForHomeAll(List<Plc.Definition> boundaries, int i)
