@@ -1063,8 +1063,8 @@ G53 Z{RackMountBins[i].ZHeight} L{ATCSetup.Speed}
 GOTO 1000
 N1000");
                     }
-                    byte[] RackMountStringBuilder = new UTF8Encoding(true).GetBytes(title);
-                    fs.Write(RackMountStringBuilder, 0, RackMountStringBuilder.Length);
+                    byte[] macroBytes = new UTF8Encoding(true).GetBytes(title);
+                    fs.Write(macroBytes, 0, macroBytes.Length);
                 }
                 FilePath = "c:\\cncm\\system\\rackmountbins\\";
             }
@@ -1229,8 +1229,8 @@ G53 Z{ATCSetup.CarouselZPOS} L{ATCSetup.Speed}
 GOTO 1000
 N1000");
                 }
-                byte[] RackMountStringBuilder = new UTF8Encoding(true).GetBytes(title);
-                    fs.Write(RackMountStringBuilder, 0, RackMountStringBuilder.Length);
+                byte[] macroBytes = new UTF8Encoding(true).GetBytes(title);
+                    fs.Write(macroBytes, 0, macroBytes.Length);
             }
         }
 
