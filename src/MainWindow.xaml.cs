@@ -690,15 +690,15 @@ namespace Wizard
         {
             if (!NavigatorMain.SaveCurrentPage()) return;
 
-            bool hasScannerFlipped = false;
+            bool hasEncoderAndRpmSensor = false;
             bool hasErrors         = false;
 
             if (!IsServo) {
-                hasScannerFlipped  = data.SpindleSetup.CheckEncoderandRPMSensorareSeleceted();
+                hasEncoderAndRpmSensor  = data.SpindleSetup.CheckEncoderandRPMSensorareSeleceted();
                 hasErrors          = plc.HasErrors;
             }
 
-            if ((!hasErrors) && IsSkinningActive && (!hasScannerFlipped))
+            if ((!hasErrors) && IsSkinningActive && (!hasEncoderAndRpmSensor))
             {
                 if (MessageUtils.ShowQuestionMessage(Messages.AskSave, MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
