@@ -710,7 +710,7 @@ namespace Wizard
                     SavingBackgroundWorker.WorkerReportsProgress = true;
                     SavingBackgroundWorker.ProgressChanged += new ProgressChangedEventHandler((o, r) =>
                     {
-                        saving.progressBar.Value = (double)r.ProgressPercentage;
+                        saving.progressBar.Value = r.ProgressPercentage;
                     });
                     SavingBackgroundWorker.DoWork += new DoWorkEventHandler(SavingBackgroundWorker_DoWork);
                     SavingBackgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(SavingBackgroundWork_RunWorkerCompleted);
