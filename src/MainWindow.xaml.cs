@@ -396,7 +396,7 @@ namespace Wizard
             }
             catch (Exception)
             {
-                WizardException wizardException = new WizardException(Messages.CantCreateClientLock);
+                new WizardException(Messages.CantCreateClientLock);
                 throw;
             }
         }
@@ -733,7 +733,7 @@ namespace Wizard
             catch (NullReferenceException ex)
             {
                 SavingFailed = true;
-                WizardException wizardException = new WizardException(Messages.FailedtoSave, ex);
+                new WizardException(Messages.FailedtoSave, ex);
             }
 
             if (!IsServo) {
