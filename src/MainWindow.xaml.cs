@@ -824,8 +824,7 @@ namespace Wizard
             {
                 MessageUtils.ShowInfoMessage(Messages.SaveComplete, MessageBoxButton.OK);
             }
-            Welcome welcomePage = new Welcome();
-            FrameMain.Navigate(welcomePage);
+            FrameMain.Navigate(new Welcome());
         }
 
         private void UnboldAfterHover(object sender, MouseEventArgs e)
