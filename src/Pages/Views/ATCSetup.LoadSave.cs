@@ -12,7 +12,7 @@ using System.Diagnostics;
 namespace Wizard.Pages.Views
 {
     /// <summary>
-    /// Interaction logic for ATCSetup.xaml
+    /// Loads, saves and shows the ATC Setup page's settings
     /// </summary>
     public partial class ATCSetup : Page, IWizardPage
     {

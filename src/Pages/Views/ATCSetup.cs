@@ -5,7 +5,7 @@ using System.Windows.Controls;
 namespace Wizard.Pages.Views
 {
 	/// <summary>
-	/// Interaction logic for ATCSetup.xaml
+	/// The ATC Setup page, which sets up the automatic tool changer
 	/// </summary>
 	public partial class ATCSetup : Page, IWizardPage
 	{
