@@ -61,7 +61,7 @@ namespace Wizard.Pages.Views
             {
                 headerSelectionComboBox.SelectedIndex = (int)data.DB25Signal.HeaderSelection;
             }
-            pinMapEnableComboBox.IsChecked = (data.DB25Signal.AcornDB25Table.mapEnable == 1);
+            pinMapEnableCheckBox.IsChecked = (data.DB25Signal.AcornDB25Table.mapEnable == 1);
             previousSignalColumnWidth = GridPinMapping.ColumnDefinitions[Grid.GetColumn(signalNameLabel)].Width;
             previousPinColumnWidth = GridPinMapping.ColumnDefinitions[Grid.GetColumn(db25PinConfigLabel)].Width;
             DetermineHeaderType((Header)headerSelectionComboBox.SelectedIndex);
@@ -144,8 +144,8 @@ namespace Wizard.Pages.Views
             {
                 headerImage.Visibility = Visibility.Visible;
                 dbDiagram25Grid.Visibility = Visibility.Collapsed;
-                pinMapEnableComboBox.IsEnabled = false;
-                pinMapEnableComboBox.IsChecked = false;
+                pinMapEnableCheckBox.IsEnabled = false;
+                pinMapEnableCheckBox.IsChecked = false;
                 data.DB25Signal.AcornDB25Table.mapEnable = 0;
                 GeneralUtils.CollapseGridColumn(GridPinMapping, signalNameLabel);
                 GeneralUtils.CollapseGridColumn(GridPinMapping, db25PinConfigLabel);
@@ -154,8 +154,8 @@ namespace Wizard.Pages.Views
             {
                 headerImage.Visibility = Visibility.Collapsed;
                 dbDiagram25Grid.Visibility = Visibility.Visible;
-                pinMapEnableComboBox.IsEnabled = true;
-                if (pinMapEnableComboBox.IsChecked.Value)
+                pinMapEnableCheckBox.IsEnabled = true;
+                if (pinMapEnableCheckBox.IsChecked.Value)
                 {
                     GeneralUtils.UnCollapseGridColumn(GridPinMapping, signalNameLabel, previousSignalColumnWidth);
                     GeneralUtils.UnCollapseGridColumn(GridPinMapping, db25PinConfigLabel, previousPinColumnWidth);
@@ -174,7 +174,7 @@ namespace Wizard.Pages.Views
             DetermineHeaderType((Header)(sender as ComboBox).SelectedIndex);
         }
 
-        private void pinMapEnableComboBox_Click(object sender, RoutedEventArgs e)
+        private void pinMapEnableCheckBox_Click(object sender, RoutedEventArgs e)
         {
             if (((CheckBox)sender).IsChecked.Value)
             {
