@@ -141,7 +141,7 @@ namespace Wizard.Pages.Views
             TextBoxpumpon.Text = "0";
         }
 
-        private void TextBoxcumulative_LostFocus(object sender, TextChangedEventArgs e)
+        private void TextBoxcumulative_TextChanged(object sender, TextChangedEventArgs e)
         {
             //Check for 6.55 seconds
             string TextBoxvalue = ((TextBox)sender).Text;
