@@ -132,11 +132,11 @@ namespace Wizard.Pages.Views
 
         private void HandleProbeType()
         {
-            if (ProbeTypeComboBox.SelectedIndex == 0) // Mechanical
+            if (ProbeTypeComboBox.SelectedIndex == (int)ProbeType.Mechanical)
             {
                 ComboBoxProbeInputType.IsEnabled = true;
             }
-            else if (ProbeTypeComboBox.SelectedIndex == 3) // KP3
+            else if (ProbeTypeComboBox.SelectedIndex == (int)ProbeType.KP3)
             {
                 ComboBoxProbeInputType.IsChecked = false;
                 ComboBoxProbeInputType.IsEnabled = false;

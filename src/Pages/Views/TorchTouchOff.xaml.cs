@@ -39,7 +39,7 @@ namespace Wizard.Pages.Views
         public void Load(Data data)
         {
             this.data = data.TorchTouchOff;
-            ComboBoxFloatSwitchType.IsChecked = this.data.TorchFloatSwitchInputType == 0;
+            ComboBoxFloatSwitchType.IsChecked = this.data.TorchFloatSwitchInputType == InputType.normallyOpen;
             ComboBoxTriggerState.IsChecked = this.data.FloatSwitchBeforeAfter;
             ComboBoxFloatSwitch.IsChecked = this.data.FloatHeadandTorchTip;
             TextBoxFloatSwitchDistance.Text = this.data.FloatTriggerHeight.ToString();            
@@ -50,7 +50,7 @@ namespace Wizard.Pages.Views
 
         public bool Save()
         {
-            data.TorchFloatSwitchInputType = ComboBoxFloatSwitchType.IsChecked == true ? 0 : (InputType)1;
+            data.TorchFloatSwitchInputType = ComboBoxFloatSwitchType.IsChecked == true ? InputType.normallyOpen : InputType.normallyClosed;
             data.FloatTriggerHeight = Convert.ToDouble((TextBoxFloatSwitchDistance.Text));
             data.FloatSwitchBeforeAfter = Convert.ToBoolean(ComboBoxTriggerState.IsChecked);
             data.FloatHeadandTorchTip = Convert.ToBoolean(ComboBoxFloatSwitch.IsChecked);
