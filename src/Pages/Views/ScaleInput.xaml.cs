@@ -281,11 +281,11 @@ namespace Wizard.Pages.Views
         void SetBindings()
         {
             parmVisibility.ParameterVisibility = MainWindow.mainWindow.ParametersVisible;
-            Binding b = new Binding("ParameterVisibility")
+            Binding binding = new Binding("ParameterVisibility")
             {
                 Source = parmVisibility
             };
-            footnoteParmValue.SetBinding(TextBlock.VisibilityProperty, b);
+            footnoteParmValue.SetBinding(TextBlock.VisibilityProperty, binding);
         }
 
         //----------------------------------------------------------------------------------------------------
