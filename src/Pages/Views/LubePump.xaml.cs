@@ -81,11 +81,11 @@ namespace Wizard.Pages.Views
             {
                 if (Convert.ToInt64(TextBoxpumpon.Text) < 10)
                 {
-                    LubePumpValue = TextBoxcumulative.Text.ToString() + ("0" + TextBoxpumpon.Text.ToString());
+                    LubePumpValue = TextBoxcumulative.Text + ("0" + TextBoxpumpon.Text);
                 }
                 else
                 {
-                    LubePumpValue = TextBoxcumulative.Text.ToString() + TextBoxpumpon.Text.ToString();
+                    LubePumpValue = TextBoxcumulative.Text + TextBoxpumpon.Text;
                 }
                 data.LubePump.LubePump = Convert.ToInt32(LubePumpValue);
             }
