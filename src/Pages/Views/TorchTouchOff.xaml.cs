@@ -45,7 +45,7 @@ namespace Wizard.Pages.Views
             TextBoxFloatSwitchDistance.Text = this.data.FloatTriggerHeight.ToString();            
             TextBoxOhmic.Text = this.data.OhmicDistance.ToString();
             //For the PLC tab
-            HandleToolTouchOffPlcInput(data);
+            HandleTorchTouchOffPlcInput(data);
         }
 
         public bool Save()
@@ -61,7 +61,7 @@ namespace Wizard.Pages.Views
             return true;
         }
 
-        private void HandleToolTouchOffPlcInput(Data data)
+        private void HandleTorchTouchOffPlcInput(Data data)
         {
             string definedTorchFloatInputName = "TorchFloatSwitch_I";
             string definedBreakawayInputName = "TorchBreakawayOk";
