@@ -175,8 +175,8 @@ namespace Wizard.Dialogs
         private void calculateAxisConfigBut_Click(object sender, RoutedEventArgs e)
         {
             bool valid = true;
-            double stepperteeth = 1;
-            double leadscrewteeth = 0;
+            double gearReduction = 1;
+            double screwLead = 0;
 
             axis = axisCombo.SelectedIndex + 1;
             bool linearorrotary = CheckLinearorRotatary(axis);
@@ -201,7 +201,7 @@ namespace Wizard.Dialogs
                     // Calculate gear reduction.
                     if (Convert.ToDouble(stepperteethBox.Text) != 0 && Convert.ToDouble(leadscrewteethBox.Text) != 0)
                     {
-                        stepperteeth = ((Convert.ToDouble(leadscrewteethBox.Text)) / (Convert.ToDouble(stepperteethBox.Text)));
+                        gearReduction = ((Convert.ToDouble(leadscrewteethBox.Text)) / (Convert.ToDouble(stepperteethBox.Text)));
                     }
                     if (linearorrotary)
                     {
@@ -210,13 +210,13 @@ namespace Wizard.Dialogs
                         {
                             if (Convert.ToDouble(leadscrewthreadstartBox.Text) == 0)
                             {
-                                leadscrewteeth = (1 / Math.Pow(Convert.ToDouble(leadscrewthreadsBox.Text), data.Units == Unit.Metric ? -1 : 1));
+                                screwLead = (1 / Math.Pow(Convert.ToDouble(leadscrewthreadsBox.Text), data.Units == Unit.Metric ? -1 : 1));
                             }
                             else
                             {
-                                leadscrewteeth = (Convert.ToDouble(leadscrewthreadstartBox.Text) / Math.Pow(Convert.ToDouble(leadscrewthreadsBox.Text), data.Units == Unit.Metric ? -1 : 1));
+                                screwLead = (Convert.ToDouble(leadscrewthreadstartBox.Text) / Math.Pow(Convert.ToDouble(leadscrewthreadsBox.Text), data.Units == Unit.Metric ? -1 : 1));
                             }
-                            overallturn = (1 / leadscrewteeth) * stepperteeth;
+                            overallturn = (1 / screwLead) * gearReduction;
                         }
                         else
                         {
@@ -234,7 +234,7 @@ namespace Wizard.Dialogs
                     else
                     {
                         // Calculate degrees per gear teeth ratio.
-                        overallturn = stepperteeth / 360;
+                        overallturn = gearReduction / 360;
                     }
                 }
                 else
