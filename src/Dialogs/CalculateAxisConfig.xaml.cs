@@ -7,7 +7,7 @@ using Wizard.Utility.Validation;
 namespace Wizard.Dialogs
 {
 	/// <summary>
-	/// Dialog that does the math to figure out your overall turns for PlcConfig settings.
+	/// Dialog that does the math to figure out your overall turns for AxisConfig settings.
 	/// </summary>
 	public partial class CalculateAxisConfig : Window
     {
