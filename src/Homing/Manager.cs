@@ -104,8 +104,8 @@ namespace Wizard.Homing
         private void SaveDefault()
         {
             homingFile = new List<string>();
-            Builder r = new Builder(homingFile, homeHeader, homeAllHeader, data);
-            r.Run();
+            Builder builder = new Builder(homingFile, homeHeader, homeAllHeader, data);
+            builder.Run();
             Saver.TryWriteHomeFile(homingFile, homeFile);
         }
 
