@@ -153,8 +153,7 @@ namespace Wizard.Homing
             {
                 try
                 {
-                    List<string> file = FileOps.TryReadFile(path, true);
-                    return file;
+                    return FileOps.TryReadFile(path, true);
                 }
                 catch (Exception)
                 {

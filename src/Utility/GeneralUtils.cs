@@ -40,8 +40,7 @@ namespace Wizard.Utility
         public static Point GetMousePosition(Visual visual)
         {
             System.Drawing.Point point = System.Windows.Forms.Control.MousePosition;
-            Point transForm = PresentationSource.FromVisual(visual).CompositionTarget.TransformFromDevice.Transform(new Point(point.X, point.Y));
-            return transForm;
+            return PresentationSource.FromVisual(visual).CompositionTarget.TransformFromDevice.Transform(new Point(point.X, point.Y));
         }
         #endregion
 
