@@ -10,10 +10,10 @@ namespace Wizard.Utility.Validation
     {
         public static void IsTextBoxTextBit(object sender, RoutedEventArgs e)
         {
-            string tmp = (sender as TextBox).Text;
-            if (tmp.Length > 0)
+            string text = (sender as TextBox).Text;
+            if (text.Length > 0)
             {
-                if (int.TryParse(tmp, out int tryInt))
+                if (int.TryParse(text, out int tryInt))
                 {
                     if (tryInt == 0 || tryInt == 1)
                     {
@@ -27,10 +27,10 @@ namespace Wizard.Utility.Validation
 
         public static void IsTextBoxTextDouble(object sender, RoutedEventArgs e)
         {
-            string tmp = (sender as TextBox).Text;
-            if (tmp.Length > 0)
+            string text = (sender as TextBox).Text;
+            if (text.Length > 0)
             {
-                if (double.TryParse(tmp, out double tryDbl))
+                if (double.TryParse(text, out double tryDbl))
                 {
                     return;
                 }
