@@ -30,16 +30,16 @@ namespace Wizard.Pages.Views
         public void Load(Data data)
         {
             this.data = data.Probing;
-            ComboBoxProbeProtection.IsChecked = this.data.ProbeProtection;
+            CheckBoxProbeProtection.IsChecked = this.data.ProbeProtection;
             slowProbeRateInput.Text = this.data.SlowProbeRate.ToString();
             fastProbeRateInput.Text = this.data.FastProbeRate.ToString();
             probingDistanceTextBox.Text = this.data.ProbingDistance.ToString();
             TextboxProbeToolNum.Text = this.data.ProbeToolNum.ToString();
             TextBoxRecoveryDistance.Text = this.data.ProbeRecoveryDistance.ToString();
-            ComboBoxProbeInputType.IsChecked = this.data.ProbeInputType == InputType.normallyOpen;
+            CheckBoxProbeInputType.IsChecked = this.data.ProbeInputType == InputType.normallyOpen;
             ProbeTypeComboBox.SelectedIndex = (int)this.data.ProbeType;
-            ComboBoxProbeInhibit.IsChecked = this.data.ProbeInhibit;
-            ComboBoxProbeWarning.IsChecked = this.data.ProbeWarning;
+            CheckBoxProbeInhibit.IsChecked = this.data.ProbeInhibit;
+            CheckBoxProbeWarning.IsChecked = this.data.ProbeWarning;
             HandleProbePlcInput(data);
             HandleProbeType();
             axis1SlowJogRate.Text = this.data.ProbeSlowJog[0].ToString();
@@ -69,9 +69,9 @@ namespace Wizard.Pages.Views
 
         public bool Save()
         {
-            data.ProbeProtection = ComboBoxProbeProtection.IsChecked;
+            data.ProbeProtection = CheckBoxProbeProtection.IsChecked;
             data.ProbeInputType =
-                ComboBoxProbeInputType.IsChecked == true ? InputType.normallyOpen : InputType.normallyClosed;
+                CheckBoxProbeInputType.IsChecked == true ? InputType.normallyOpen : InputType.normallyClosed;
             data.ProbeType = (ProbeType)ProbeTypeComboBox.SelectedIndex;
             if (!MainWindow.data.Plc.Definitions.IsSelected(
                     "ToolTouchOffTriggered") && // Don't change ToolTouchOff (TTO) settings if TTO is enabled
@@ -86,8 +86,8 @@ namespace Wizard.Pages.Views
             data.ProbingDistance = Convert.ToDouble(probingDistanceTextBox.Text);
             data.ProbeToolNum = Convert.ToDouble(TextboxProbeToolNum.Text);
             data.ProbeRecoveryDistance = Convert.ToDouble(TextBoxRecoveryDistance.Text);
-            data.ProbeInhibit = Convert.ToBoolean(ComboBoxProbeInhibit.IsChecked);
-            data.ProbeWarning = Convert.ToBoolean(ComboBoxProbeWarning.IsChecked);
+            data.ProbeInhibit = Convert.ToBoolean(CheckBoxProbeInhibit.IsChecked);
+            data.ProbeWarning = Convert.ToBoolean(CheckBoxProbeWarning.IsChecked);
             data.ProbeSlowJog[0] = Convert.ToDouble(axis1SlowJogRate.Text);
             data.ProbeSlowJog[1] = Convert.ToDouble(axis2SlowJogRate.Text);
             data.ProbeSlowJog[2] = Convert.ToDouble(axis3SlowJogRate.Text);
@@ -127,24 +127,24 @@ namespace Wizard.Pages.Views
             TextboxProbePLCInput.Text = data.Plc.Definitions.IsSelected(probeDetectedPLCInputName)
                 ? "Input " + data.Plc.Definitions.FindIONumber(probeDetectedPLCInputName)
                 : string.Empty;
-            ComboBoxProbeInhibit.IsEnabled = data.Plc.Definitions.IsSelected("ProbeDetect");
+            CheckBoxProbeInhibit.IsEnabled = data.Plc.Definitions.IsSelected("ProbeDetect");
         }
 
         private void HandleProbeType()
         {
             if (ProbeTypeComboBox.SelectedIndex == (int)ProbeType.Mechanical)
             {
-                ComboBoxProbeInputType.IsEnabled = true;
+                CheckBoxProbeInputType.IsEnabled = true;
             }
             else if (ProbeTypeComboBox.SelectedIndex == (int)ProbeType.KP3)
             {
-                ComboBoxProbeInputType.IsChecked = false;
-                ComboBoxProbeInputType.IsEnabled = false;
+                CheckBoxProbeInputType.IsChecked = false;
+                CheckBoxProbeInputType.IsEnabled = false;
             }
             else // Conductive or DP-4
             {
-                ComboBoxProbeInputType.IsChecked = true;
-                ComboBoxProbeInputType.IsEnabled = false;
+                CheckBoxProbeInputType.IsChecked = true;
+                CheckBoxProbeInputType.IsEnabled = false;
             }
         }
 
@@ -159,7 +159,7 @@ namespace Wizard.Pages.Views
         {
             TextboxProbePLCInput.ToolTip = ToolTips.Probing_TextboxProbePLCInputToolTip;
             ProbeTypeComboBox.ToolTip = ToolTips.Probing_ProbeTypeComboBoxToolTip;
-            ComboBoxProbeInputType.ToolTip = ToolTips.Probing_ComboBoxProbeInputTypeToolTip;
+            CheckBoxProbeInputType.ToolTip = ToolTips.Probing_CheckBoxProbeInputTypeToolTip;
             TextboxProbeToolNum.ToolTip = ToolTips.Probing_TextboxProbeToolNumToolTip;
             fastProbeRateInput.ToolTip = ToolTips.Probing_FastProbeRateInputToolTip;
             slowProbeRateInput.ToolTip = ToolTips.Probing_SlowProbeRateInputToolTip;

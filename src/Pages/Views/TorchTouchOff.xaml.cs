@@ -30,18 +30,18 @@ namespace Wizard.Pages.Views
             GeneralUtils.RemoveDragDropFromTextBoxes(this);
 
             if (Convert.ToDouble(TextBoxFloatSwitchDistance.Text) != 0)
-                ComboBoxTriggerState.IsEnabled = true;
+                CheckBoxTriggerState.IsEnabled = true;
             else
-                ComboBoxTriggerState.IsEnabled = false;
+                CheckBoxTriggerState.IsEnabled = false;
 
         }
 
         public void Load(Data data)
         {
             this.data = data.TorchTouchOff;
-            ComboBoxFloatSwitchType.IsChecked = this.data.TorchFloatSwitchInputType == InputType.normallyOpen;
-            ComboBoxTriggerState.IsChecked = this.data.FloatSwitchBeforeAfter;
-            ComboBoxFloatSwitch.IsChecked = this.data.FloatHeadandTorchTip;
+            CheckBoxFloatSwitchType.IsChecked = this.data.TorchFloatSwitchInputType == InputType.normallyOpen;
+            CheckBoxTriggerState.IsChecked = this.data.FloatSwitchBeforeAfter;
+            CheckBoxFloatSwitch.IsChecked = this.data.FloatHeadandTorchTip;
             TextBoxFloatSwitchDistance.Text = this.data.FloatTriggerHeight.ToString();            
             TextBoxOhmic.Text = this.data.OhmicDistance.ToString();
             //For the PLC tab
@@ -50,10 +50,10 @@ namespace Wizard.Pages.Views
 
         public bool Save()
         {
-            data.TorchFloatSwitchInputType = ComboBoxFloatSwitchType.IsChecked == true ? InputType.normallyOpen : InputType.normallyClosed;
+            data.TorchFloatSwitchInputType = CheckBoxFloatSwitchType.IsChecked == true ? InputType.normallyOpen : InputType.normallyClosed;
             data.FloatTriggerHeight = Convert.ToDouble((TextBoxFloatSwitchDistance.Text));
-            data.FloatSwitchBeforeAfter = Convert.ToBoolean(ComboBoxTriggerState.IsChecked);
-            data.FloatHeadandTorchTip = Convert.ToBoolean(ComboBoxFloatSwitch.IsChecked);
+            data.FloatSwitchBeforeAfter = Convert.ToBoolean(CheckBoxTriggerState.IsChecked);
+            data.FloatHeadandTorchTip = Convert.ToBoolean(CheckBoxFloatSwitch.IsChecked);
             data.OhmicDistance = Convert.ToDouble(TextBoxOhmic.Text);
 
 
@@ -70,12 +70,12 @@ namespace Wizard.Pages.Views
             {
                 TextBoxfloatswitchInput.Text = data.Plc.Definitions.FindIONumber(definedTorchFloatInputName).ToString();
 
-                ComboBoxFloatSwitch.IsEnabled = true;
+                CheckBoxFloatSwitch.IsEnabled = true;
             }
             else
             {
-                ComboBoxFloatSwitch.IsEnabled = false;
-                ComboBoxFloatSwitch.IsChecked = true;
+                CheckBoxFloatSwitch.IsEnabled = false;
+                CheckBoxFloatSwitch.IsChecked = true;
             }
            
             if (data.Plc.Definitions.IsSelected(definedBreakawayInputName))
@@ -90,9 +90,9 @@ namespace Wizard.Pages.Views
         private void TextBoxFloatSwitchDistance_LostFocus(object sender, RoutedEventArgs e)
         {
             if (Convert.ToDouble(((TextBox)sender).Text) != 0)
-                ComboBoxTriggerState.IsEnabled = true;
+                CheckBoxTriggerState.IsEnabled = true;
             else
-                ComboBoxTriggerState.IsEnabled = false;
+                CheckBoxTriggerState.IsEnabled = false;
         }
 
         public void Refresh()

@@ -23,17 +23,17 @@ namespace Wizard.Pages.Views
         public void Load(Data data)
         {
             this.data = data;
-            ComboBoxSlowFastJogging.IsChecked = data.VCPConfig.FastJogEnabledOnStart;
-            ComboBoxIncrementalContinuousJoggingCombobox.IsChecked = data.VCPConfig.ContinuousJogEnabledOnStart;
+            CheckBoxSlowFastJogging.IsChecked = data.VCPConfig.FastJogEnabledOnStart;
+            CheckBoxIncrementalContinuousJogging.IsChecked = data.VCPConfig.ContinuousJogEnabledOnStart;
 
             //This step forces the continuous jogging checkbox to show its checked state on page
-            if ((bool)ComboBoxIncrementalContinuousJoggingCombobox.IsChecked == false)
+            if ((bool)CheckBoxIncrementalContinuousJogging.IsChecked == false)
             {
-                ComboBoxIncrementalContinuousJoggingCombobox.IsChecked = true;
-                ComboBoxIncrementalContinuousJoggingCombobox.IsChecked = false;
+                CheckBoxIncrementalContinuousJogging.IsChecked = true;
+                CheckBoxIncrementalContinuousJogging.IsChecked = false;
             }
-            ComboboxCustomVCP.IsChecked = data.VCPConfig.CustomVCP;
-            xyjogComboBox.IsChecked = data.VCPConfig.XYJogging;
+            CheckBoxCustomVCP.IsChecked = data.VCPConfig.CustomVCP;
+            xyjogCheckBox.IsChecked = data.VCPConfig.XYJogging;
             if (data.VCPConfig.VCPorJogPanel == JogPanelorVCP.VCPOnly)
             {
                 VCPonly.IsChecked = true;
@@ -57,13 +57,13 @@ namespace Wizard.Pages.Views
         public bool Save()
         {
 
-            data.VCPConfig.CustomVCP = (bool)ComboboxCustomVCP.IsChecked;
-            if (data.VCPConfig.FastJogEnabledOnStart != (bool)ComboBoxSlowFastJogging.IsChecked || data.VCPConfig.ContinuousJogEnabledOnStart != (bool)ComboBoxIncrementalContinuousJoggingCombobox.IsChecked) {
+            data.VCPConfig.CustomVCP = (bool)CheckBoxCustomVCP.IsChecked;
+            if (data.VCPConfig.FastJogEnabledOnStart != (bool)CheckBoxSlowFastJogging.IsChecked || data.VCPConfig.ContinuousJogEnabledOnStart != (bool)CheckBoxIncrementalContinuousJogging.IsChecked) {
                 MainWindow.wizardSettings.ForcePlcWrite = true;
             }
-            data.VCPConfig.FastJogEnabledOnStart = (bool)ComboBoxSlowFastJogging.IsChecked;
-            data.VCPConfig.ContinuousJogEnabledOnStart = (bool)ComboBoxIncrementalContinuousJoggingCombobox.IsChecked;
-            data.VCPConfig.XYJogging = (bool)xyjogComboBox.IsChecked;
+            data.VCPConfig.FastJogEnabledOnStart = (bool)CheckBoxSlowFastJogging.IsChecked;
+            data.VCPConfig.ContinuousJogEnabledOnStart = (bool)CheckBoxIncrementalContinuousJogging.IsChecked;
+            data.VCPConfig.XYJogging = (bool)xyjogCheckBox.IsChecked;
             if (VCPonly.IsChecked == true)
             {
                 data.VCPConfig.VCPorJogPanel = JogPanelorVCP.VCPOnly;
@@ -99,18 +99,18 @@ namespace Wizard.Pages.Views
 
         private void HandleCustomVCP()
         {
-            if (ComboboxCustomVCP.IsChecked == true)
+            if (CheckBoxCustomVCP.IsChecked == true)
             {
-                xyjogComboBox.IsChecked = false;
-                xyjogComboBox.IsEnabled = false;
+                xyjogCheckBox.IsChecked = false;
+                xyjogCheckBox.IsEnabled = false;
             }
             else
             {
-                xyjogComboBox.IsEnabled = true;
+                xyjogCheckBox.IsEnabled = true;
             }
         }
 
-        private void ComboboxCustomVCP_Click(object sender, RoutedEventArgs e)
+        private void CheckBoxCustomVCP_Click(object sender, RoutedEventArgs e)
         {
             HandleCustomVCP();
         }

@@ -61,7 +61,7 @@ namespace Wizard.Pages.Views
         {
             ComboBoxStartLocation.SelectedIndex = (int)MainWindow.wizardSettings.WizardStartLocation;
             ComboBoxStartSize.SelectedIndex = (int)MainWindow.wizardSettings.WizardStartupSize;
-            ComboBoxAlwaysOnTop.IsChecked = MainWindow.wizardSettings.AlwaysOnTop;
+            CheckBoxAlwaysOnTop.IsChecked = MainWindow.wizardSettings.AlwaysOnTop;
             CheckBoxCustomPLC.IsChecked = MainWindow.wizardSettings.CustomPLC;
             CheckBoxWizardPassword.IsChecked = MainWindow.wizardSettings.Password;
 
@@ -75,7 +75,7 @@ namespace Wizard.Pages.Views
         {
             MainWindow.wizardSettings.WizardStartLocation = (StartLocation)ComboBoxStartLocation.SelectedIndex;
             MainWindow.wizardSettings.WizardStartupSize = (StartupSize)ComboBoxStartSize.SelectedIndex;
-            MainWindow.wizardSettings.AlwaysOnTop = ComboBoxAlwaysOnTop.IsChecked.Value;
+            MainWindow.wizardSettings.AlwaysOnTop = CheckBoxAlwaysOnTop.IsChecked.Value;
             MainWindow.wizardSettings.CustomPLC = CheckBoxCustomPLC.IsChecked.Value;
             MainWindow.wizardSettings.Password = CheckBoxWizardPassword.IsChecked.Value;
 

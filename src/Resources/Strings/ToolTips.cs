@@ -20,7 +20,7 @@ namespace Wizard.Resources.Strings
         /// <summary>
         /// Probe input normally open box
         /// </summary>
-        public const string Probing_ComboBoxProbeInputTypeToolTip = "Check when the probe input is normally open.";
+        public const string Probing_CheckBoxProbeInputTypeToolTip = "Check when the probe input is normally open.";
 
         /// <summary>
         /// Probe tool number box
