@@ -55,23 +55,23 @@ namespace Wizard.Dialogs.Developer.Views.Dialogs
                 switch (machine)
                 {
                     case MachineType.Mill:
-                        this.RadioButtonMill.IsChecked = true;
+                        this.CheckBoxMill.IsChecked = true;
                         break;
 
                     case MachineType.Lathe:
-                        this.RadioButtonLathe.IsChecked = true;
+                        this.CheckBoxLathe.IsChecked = true;
                         break;
 
                     case MachineType.Router:
-                        this.RadioButtonRouter.IsChecked = true;
+                        this.CheckBoxRouter.IsChecked = true;
                         break;
 
                     case MachineType.Plasma:
-                        this.RadioButtonPlasma.IsChecked = true;
+                        this.CheckBoxPlasma.IsChecked = true;
                         break;
 
                     case MachineType.All:
-                        this.RadioButtonAll.IsChecked = true;
+                        this.CheckBoxAll.IsChecked = true;
                         break;
                 }
             }                
@@ -103,19 +103,19 @@ namespace Wizard.Dialogs.Developer.Views.Dialogs
             this.originalFunction.IsCustom = (bool)this.CheckBoxCustom.IsChecked;
             
             this.originalFunction.Machine.Clear();
-            if ((bool)this.RadioButtonMill.IsChecked)
+            if ((bool)this.CheckBoxMill.IsChecked)
                 this.originalFunction.Machine.Add(MachineType.Mill);
 
-            if ((bool)this.RadioButtonLathe.IsChecked)
+            if ((bool)this.CheckBoxLathe.IsChecked)
                 this.originalFunction.Machine.Add(MachineType.Lathe);
 
-            if ((bool)this.RadioButtonRouter.IsChecked)
+            if ((bool)this.CheckBoxRouter.IsChecked)
                 this.originalFunction.Machine.Add(MachineType.Router);
 
-            if ((bool)this.RadioButtonPlasma.IsChecked)
+            if ((bool)this.CheckBoxPlasma.IsChecked)
                 this.originalFunction.Machine.Add(MachineType.Plasma);
 
-            if ((bool)this.RadioButtonAll.IsChecked)
+            if ((bool)this.CheckBoxAll.IsChecked)
                 this.originalFunction.Machine.Add(MachineType.All);
 
             this.originalFunction.MemBit = memBit;
@@ -165,32 +165,32 @@ namespace Wizard.Dialogs.Developer.Views.Dialogs
             }
         }
 
-        private void RadioButtonAll_Checked(object sender, RoutedEventArgs e)
+        private void CheckBoxAll_Checked(object sender, RoutedEventArgs e)
         {
-            this.RadioButtonMill.IsChecked = false;
-            this.RadioButtonLathe.IsChecked = false;
-            this.RadioButtonRouter.IsChecked = false;
-            this.RadioButtonPlasma.IsChecked = false;
+            this.CheckBoxMill.IsChecked = false;
+            this.CheckBoxLathe.IsChecked = false;
+            this.CheckBoxRouter.IsChecked = false;
+            this.CheckBoxPlasma.IsChecked = false;
         }
 
-        private void RadioButtonPlasma_Checked(object sender, RoutedEventArgs e)
+        private void CheckBoxPlasma_Checked(object sender, RoutedEventArgs e)
         {
-            this.RadioButtonAll.IsChecked = false;
+            this.CheckBoxAll.IsChecked = false;
         }
 
-        private void RadioButtonRouter_Checked(object sender, RoutedEventArgs e)
+        private void CheckBoxRouter_Checked(object sender, RoutedEventArgs e)
         {
-            this.RadioButtonAll.IsChecked = false;
+            this.CheckBoxAll.IsChecked = false;
         }
 
-        private void RadioButtonLathe_Checked(object sender, RoutedEventArgs e)
+        private void CheckBoxLathe_Checked(object sender, RoutedEventArgs e)
         {
-            this.RadioButtonAll.IsChecked = false;
+            this.CheckBoxAll.IsChecked = false;
         }
 
-        private void RadioButtonMill_Checked(object sender, RoutedEventArgs e)
+        private void CheckBoxMill_Checked(object sender, RoutedEventArgs e)
         {
-            this.RadioButtonAll.IsChecked = false;
+            this.CheckBoxAll.IsChecked = false;
         }
     }
 }

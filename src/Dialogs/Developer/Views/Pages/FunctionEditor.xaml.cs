@@ -92,11 +92,11 @@ namespace Wizard.Dialogs.Developer.Views.Pages
 
         private void ListBoxFunctions_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            this.RadioButtonMill.IsChecked = false;
-            this.RadioButtonLathe.IsChecked = false;
-            this.RadioButtonRouter.IsChecked = false;
-            this.RadioButtonPlasma.IsChecked = false;
-            this.RadioButtonAll.IsChecked = false;
+            this.CheckBoxMill.IsChecked = false;
+            this.CheckBoxLathe.IsChecked = false;
+            this.CheckBoxRouter.IsChecked = false;
+            this.CheckBoxPlasma.IsChecked = false;
+            this.CheckBoxAll.IsChecked = false;
 
             if(this.ListBoxFunctions.SelectedItem != null)
             {
@@ -109,23 +109,23 @@ namespace Wizard.Dialogs.Developer.Views.Pages
                         switch (machine)
                         {
                             case MachineType.Mill:
-                                this.RadioButtonMill.IsChecked = true;
+                                this.CheckBoxMill.IsChecked = true;
                                 break;
 
                             case MachineType.Lathe:
-                                this.RadioButtonLathe.IsChecked = true;
+                                this.CheckBoxLathe.IsChecked = true;
                                 break;
 
                             case MachineType.Router:
-                                this.RadioButtonRouter.IsChecked = true;
+                                this.CheckBoxRouter.IsChecked = true;
                                 break;
 
                             case MachineType.Plasma:
-                                this.RadioButtonPlasma.IsChecked = true;
+                                this.CheckBoxPlasma.IsChecked = true;
                                 break;
 
                             case MachineType.All:
-                                this.RadioButtonAll.IsChecked = true;
+                                this.CheckBoxAll.IsChecked = true;
                                 break;
                         }
                     }
