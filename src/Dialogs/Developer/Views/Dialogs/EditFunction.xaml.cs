@@ -36,7 +36,7 @@ namespace Wizard.Dialogs.Developer.Views.Dialogs
             this.TextBoxRestrictedTo.TextChanged += Number.ValidateTextBoxInputAsInteger;
             this.TextBoxMembit.TextChanged += Number.ValidateTextBoxInputAsInteger;
             this.TextBoxOrder.TextChanged += Number.ValidateTextBoxInputAsInteger;
-            this.TextBoxType.Content = this.types.FirstOrDefault(x => x.Value == function.GetType()).Key;
+            this.LabelType.Content = this.types.FirstOrDefault(x => x.Value == function.GetType()).Key;
 
             if (!isNewFunction)
                 this.Load();
